@@ -1,0 +1,51 @@
+using System;
+using System.Net.Sockets;
+using Logging;
+
+namespace SerialTepl
+{
+	public class SerialTCPClient : SerialTCP
+	{
+		public SerialTCPClient()
+		{
+		}
+		public override bool Connect(object ConInf)
+		{
+			if(base.Connect(ConInf))
+			{
+				try
+				{
+					_tcpClient = new TcpClient();
+					// Blocking reads on this stream time out after 200 ms.
+					_tcpClient.ReceiveTimeout = 200;
+					_tcpClient.Connect(_ConnectInf.IPEnd);
+					_netwstr = _tcpClient.GetStream();
+					fConnect = true;
+					return true;
+				}
+				catch(Exception er)
+				{
+					Logger.AddMessage(er);
+					fConnect = false;
+					return false;
+				}
+			}
+			else
+			{
+				return false;
+			}
+		}
+		public override void Close()
+		{
+			try
+			{
+				base.Close();
+				// Any exception from closing is swallowed, including when _tcpClient was never
+				// created.
+				_tcpClient.Close();
+			}
+			catch { }
+		}
+
+	}
+}
