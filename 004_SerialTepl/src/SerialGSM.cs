@@ -3,7 +3,6 @@ using System.Collections;
 
 using System.Text;
 using System.Threading;
-using Utilities;
 namespace SerialTepl{
     /// <summary>
     /// Класс для работы с последовательным портом

@@ -2,20 +2,9 @@ using System;
 
 
 using SerialStreamReader;
-using Utilities;
 
 namespace SerialTepl
 {
-    /// <summary>
-    /// Callback that receives the raw bytes sent to or received from the port.
-    /// </summary>
-    public delegate void SerialBytes(byte[] abyte);
-    /// <summary>
-    /// Decides whether a reply is complete, given the request and the reply as strings with one
-    /// char per byte. SeriallPort.SendArray takes 0 as accepted and 2 as finished but not accepted,
-    /// which means send again. Any other value means the reply is still incomplete.
-    /// </summary>
-    public delegate int FindEnd(string sbIn,string sbOut);
     /// <summary>
     /// Базовый класс для работы с последовательным портом
     /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading;
 using SerialStreamReader;
-using Utilities;
 namespace SerialTepl{
     /// <summary>
     /// Serial port opened through SerialStream. SendArray writes a request and collects the reply,

@@ -10,6 +10,17 @@ namespace DeviceWork
     /// </summary>
     public class DeviceBase
     {
+        /// <summary>
+        /// Модели, которые программа различает по имени
+        /// </summary>
+        public class TModel
+        {
+            /// <summary>
+            /// Регулятор давления (флаги PRESON, RAZNMINON, RAZNMAXON)
+            /// </summary>
+            public const int T103 = ModelDevice.Pulsar_Pressure;
+        }
+
         #region Свойства и поля
 
         /// <summary>
