@@ -17,7 +17,7 @@ namespace Tests
 
         public Socat(params string[] addresses)
         {
-            process = Process.Start(new ProcessStartInfo("socat", string.Join(" ", addresses)) { UseShellExecute = false });
+            process = Process.Start(new ProcessStartInfo("socat", "'" + string.Join("' '", addresses) + "'") { UseShellExecute = false });
         }
 
         public static int FreePort()
@@ -45,6 +45,23 @@ namespace Tests
             for (int i = 0; ; i++)
                 try { peer.Connect(IPAddress.Loopback, port); break; }
                 catch (SocketException) when (i < 100) { Thread.Sleep(50); }
+            return socat;
+        }
+
+        /// <summary>The meter stand-in on a pty link Com&lt;n&gt;, playing the meters given.</summary>
+        public static Socat Meters(int com, string args)
+        {
+            File.Delete("Com" + com);
+            var socat = new Socat("pty,raw,echo=0,link=Com" + com, "EXEC:\"mono MeterStandIn.exe " + args + "\"");
+            WaitFor(() => File.Exists("Com" + com));
+            return socat;
+        }
+
+        /// <summary>The meter stand-in behind a TCP port on 127.0.0.1.</summary>
+        public static Socat MetersOnTcp(int port, string args)
+        {
+            var socat = new Socat("tcp-listen:" + port + ",bind=127.0.0.1,reuseaddr,fork", "EXEC:\"mono MeterStandIn.exe " + args + "\"");
+            WaitFor(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } });
             return socat;
         }
 
