@@ -349,8 +349,6 @@ namespace MainForm
 		}
 			
 		private delegate void dRunGroup(AsincRlt result);
-		dRunGroup RunGroup = null;
-		Thread ThGroup;
 		/// <summary>
 		/// Quality 192 is treated as a good read. When an exception is thrown, ReadEr keeps its
 		/// previous value.
@@ -572,8 +570,6 @@ namespace MainForm
 			FileStream fs2 = null;
 			try
 			{			
-				// Unlike the block above this one has no catch, so a missing network settings file
-				// raises its exception out of the Load handler.
 				fs2 = File.Open(SETTINGS2_FILE_NAME,FileMode.Open,FileAccess.Read,FileShare.None);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 				
@@ -582,6 +578,9 @@ namespace MainForm
 				textBoxPortClient.Text=sts.TCPClientPort;
 				textBoxPortServer.Text=sts.TCPServerPort;
 				textBoxComandPort.Text=sts.TCPMoxaCmd;		
+			}
+			catch
+			{
 			}
 			finally
 			{

@@ -91,23 +91,9 @@ namespace MainForm
             center
         };
 
-        private delegate void DefaultDelegate();
-
-        public struct DiagnosticReport
-        {
-            public int address;
-            public ArrayList Comments;
-            public int round;
-            public string type;
-        }
-
         enum RegistratorCols
         { Address=0, Type, TypeName, Comment, nn }
 
-        
-        private delegate void SetModelDeviceDelegate(string text);
-        
-        private delegate void SetRegistratorRowValueDelegate(dsPul.RegestratorRow row, object val, RegistratorCols type);
 
         internal struct StartDiagnosticInfo
         {
@@ -117,7 +103,6 @@ namespace MainForm
             public int count;
         }
         private delegate void dAddInfo(string inf);
-        private delegate void dRunGroup(AsincRlt result);
 
         #region EventHendling
 
@@ -302,7 +287,7 @@ namespace MainForm
                     sv = xsdImportExcel.eImportExcel[i].HVSFirst;
                     PVs[regCount++] = CreateParamValVariable(xsdImportExcel.eImportExcel[i].Floor, dsStructSets.DeviceParam[indSets].GetParametrsRows()[j].Name, "", "", "", sv);
                 }
-                ParamVal[] PV = Pul.NewCurrPars(PVs);
+                ParametrValue[] PV = Pul.NewCurrPars(PVs);
                 for (int i = 0; i < PV.Length; i++)
                 {
                     // ReadEr ends up reflecting only the last parameter that has both a reply and
@@ -354,6 +339,17 @@ namespace MainForm
                 ComPort = new SerialTCPServer();
             }
             InitPulsar();
+        }
+
+        /// <summary>
+        /// Связывает прибор Pul с протоколом обмена и текущим портом
+        /// </summary>
+        private void InitPulsar()
+        {
+            Pul.InfoSendBytes = new SerialBytes(AddInfoWriteBytes);
+            Pul.InfoGetBytes = new SerialBytes(AddInfoReadBytes);
+            Pul.ComPort = ComPort;
+            ComPort.FindE = new FindEnd(Pul.FindE);
         }
 
         private void buttonConnect_Click(object sender, EventArgs e)

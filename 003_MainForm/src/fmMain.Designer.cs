@@ -6,8 +6,6 @@
     using System.Data;
     using System.Windows.Forms;
     using System.Xml.Serialization;
-	using Device;
-	using Protocol;
     using SerialTepl;
     using PulsarWork;
     using ImportExcel;

@@ -12,6 +12,7 @@ using SerialTepl;
 using System.Net.Sockets;
 using DeviceWork;
 using PulsarWork;
+using ImportExcel;
 #endregion
 
 namespace MainForm
@@ -198,7 +199,6 @@ namespace MainForm
 		private StartDiagnosticInfo m_StartDiagnosticsInfo;
 		private ManualResetEvent m_EventEneDiag = new ManualResetEvent(false);
 		private bool CellChanged2 = false;
-		private bool fclic = false;
 		private System.Windows.Forms.DataGridCell dtCurr_old;
 		/// <summary>
 		/// Builds the link description from the selected connection mode and the current SpeedPort
@@ -213,12 +213,12 @@ namespace MainForm
 				{
 					if (radioButtonCOM.Checked)
 					{
-						return (new RS232Info(numport, SpeedPort, "1", EParity.even, 8));
+						return (new RS232Info(numport, SpeedPort, "1", EParity.Even, 8));
 						
 					}
 					else if (radioButtonClient.Checked)
 					{
-						return (new TCPInfoMoxa(SpeedPort, "1", EParity.even, 8, textBoxIP.Text, int.Parse(textBoxPortClient.Text), int.Parse(textBoxComandPort.Text), false));
+						return (new TCPInfoMoxa(SpeedPort, "1", EParity.Even, 8, textBoxIP.Text, int.Parse(textBoxPortClient.Text), int.Parse(textBoxComandPort.Text), false));
 					}
 					else if (radioButtonServer.Checked)
 					{

@@ -163,7 +163,8 @@ namespace PulsarWork
                     {
                         string s = Encoding.ASCII.GetString(answer);
                         double d;
-                        if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+                        // B группа проверяет строкой
+                        if (NameP2 != PrefectCommand.B && double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                             pv.Value = d;
                         else
                             pv.Value = s;

@@ -1,0 +1,9 @@
+namespace MainForm
+{
+    /// <summary>
+    /// Объект, передаваемый каждой операции над группой приборов
+    /// </summary>
+    public class AsincRlt
+    {
+    }
+}
