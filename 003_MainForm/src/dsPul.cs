@@ -12,8 +12,8 @@ namespace MainForm
 
         public dsPul()
         {
-            DataSetName = "dsPul";
-            Namespace = "http://tempuri.org/dsPul.xsd";
+            DataSetName = "RegList";
+            Namespace = "http://tempuri.org/XMLSchema.xsd";
             Tables.Add(new RegestratorDataTable());
         }
 

@@ -341,6 +341,7 @@ namespace MainForm
 				}
 				else
 				{
+					ftest=false;
 					bWrAllSys.Enabled=false;
 					bResetCurrent.Enabled=false;
 					bStop.Enabled=true;

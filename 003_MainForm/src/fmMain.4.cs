@@ -370,8 +370,6 @@ namespace MainForm
                 Pul.ComPort.AfteTime = AfteTime;
                 Pul.ComPort.BefoTime = BeforeTime;
                     PVs = null;
-                    // The request array is sized by dsWAdd, but the loop also clears dsSys rows
-                    // with the same index, so dsSys must have at least as many rows.
                     PVs = new ParamVal[dsWAdd.CurrParam.Count];
                     string sv="";
                     for (int i=0;i<dsWAdd.CurrParam.Count;i++)
@@ -384,8 +382,8 @@ namespace MainForm
                         PVs[i].NameP3 = "";
                         PVs[i].NameP4 = "";
                         PVs[i].NameP5 = "";
-                        dsSys.CurrParam[i].Value = "";
-                        dsSys.CurrParam[i].CommentEr = "";
+                        dsWAdd.CurrParam[i].Value = "";
+                        dsWAdd.CurrParam[i].CommentEr = "";
                     }
                     AddInfo("Чтение добавок каналов");
                     Pul.GetCurrPars(PVs);

@@ -801,7 +801,6 @@
 				this.btReadAdd.Size = new System.Drawing.Size(75, 23);
 				this.btReadAdd.TabIndex = 1;
 				this.btReadAdd.Text = "Прочитать";
-				this.btReadAdd.Visible = false;
 				this.btReadAdd.Click += new System.EventHandler(this.btReadAdd_Click);
 				// 
 				// bWriteAdd
@@ -1047,7 +1046,6 @@
 				this.button2.Size = new System.Drawing.Size(75, 23);
 				this.button2.TabIndex = 10;
 				this.button2.Text = "Цикл";
-				this.button2.Visible = false;
 				this.button2.Click += new System.EventHandler(this.button2_Click_1);
 				// 
 				// bWrAllSys
@@ -1374,7 +1372,7 @@
 				// 
 				this.dataGridExcel.CaptionVisible = false;
 				this.dataGridExcel.DataMember = "";
-				this.dataGridExcel.DataSource = this.dsCurr2;
+				this.dataGridExcel.DataSource = this.xsdImportExcel.eImportExcel;
 				this.dataGridExcel.Dock = System.Windows.Forms.DockStyle.Fill;
 				this.dataGridExcel.HeaderForeColor = System.Drawing.SystemColors.ControlText;
 				this.dataGridExcel.Location = new System.Drawing.Point(0, 0);

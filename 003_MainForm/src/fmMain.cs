@@ -531,7 +531,7 @@ namespace MainForm
                         }
                         catch
                         {
-                            dsSys.CurrParam[i].CommentEr = "Не корр. значение";
+                            dsWAdd.CurrParam[i].CommentEr = "Не корр. значение";
                             PVs[i].val = null;
                         }
                     }

@@ -222,7 +222,7 @@ namespace MainForm
 					}
 					else if (radioButtonServer.Checked)
 					{
-						return new TCPInfo("", int.Parse(textBoxPortServer.Text), true);
+						return new TCPInfo("0.0.0.0", int.Parse(textBoxPortServer.Text), true);
 					}
 					else throw null;
 				}

@@ -20,7 +20,7 @@ namespace SerialTepl
 			{
 				try
 				{
-					_tcpserver = new TcpListener(System.Net.IPAddress.Any, _ConnectInf.nPort);
+					_tcpserver = new TcpListener(_ConnectInf.IPEnd);
 					_tcpserver.Start();
 					// The listener waits a fixed 5000 ms and then accepts at most one pending
 					// client; a client arriving later is refused.
