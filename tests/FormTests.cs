@@ -21,8 +21,15 @@ namespace Tests
 
         public FormTests()
         {
-            foreach (string f in new[] { "Configs.xml", "Configs2.xml", "Pulsar.pul" })
+            foreach (string f in new[] { "Configs2.xml", "Pulsar.pul" })
                 File.Delete(f);
+            // the timeouts a user sets for a slow line: the stand-in answers slower than a meter
+            var config = new dsConfig();
+            var c = config.Config.NewConfigRow();
+            c.NetAdr = "00000000"; c.ComPort = "Com1"; c.PortSpeed = 9600; c.TestLine = false;
+            c.AfteTimeOut = 500; c.BefoTimeOut = 20; c.MaxRepeat = 3;
+            config.Config.AddConfigRow(c);
+            config.WriteXml("Configs.xml");
         }
 
         void Meters(string args) { line = Socat.Meters(1, args); }
