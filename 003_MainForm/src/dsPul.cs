@@ -46,13 +46,13 @@ namespace MainForm
             {
                 base.OnRowChanged(e);
                 if (RegestratorRowChanged != null)
-                    RegestratorRowChanged(this, new RegestratorRowChangeEvent((RegestratorRow)e.Row, e.Action));
+                    RegestratorRowChanged(this, new RegestratorRowChangeEvent((RegestratorRow)e.Row));
             }
             protected override void OnRowDeleting(DataRowChangeEventArgs e)
             {
                 base.OnRowDeleting(e);
                 if (RegestratorRowDeleting != null)
-                    RegestratorRowDeleting(this, new RegestratorRowChangeEvent((RegestratorRow)e.Row, e.Action));
+                    RegestratorRowDeleting(this, new RegestratorRowChangeEvent((RegestratorRow)e.Row));
             }
         }
 
@@ -69,9 +69,8 @@ namespace MainForm
 
         public class RegestratorRowChangeEvent : EventArgs
         {
-            public RegestratorRowChangeEvent(RegestratorRow row, DataRowAction action) { Row = row; Action = action; }
+            public RegestratorRowChangeEvent(RegestratorRow row) { Row = row; }
             public RegestratorRow Row { get; private set; }
-            public DataRowAction Action { get; private set; }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace SerialStreamReader
     {
         public enum Parity : byte { NO = 0, ODD = 1, EVEN = 2, MARK = 3, SPACE = 4 }
         public enum StopBits : byte { ONE = 0, ONEHALF = 1, TWO = 2 }
-        public enum FlowControl { NONE, XONXOFF, CTSRTS, DSRDTR }
+        public enum FlowControl { NONE }
 
         public struct DCB
         {
@@ -66,9 +66,7 @@ namespace SerialStreamReader
             string par = parity == Parity.NO ? "-parenb" : "parenb " + (parity == Parity.ODD || parity == Parity.MARK ? "parodd" : "-parodd")
                 + (parity == Parity.MARK || parity == Parity.SPACE ? " cmspar" : " -cmspar");
             string args = "-F " + path + " " + baudRate + " cs" + dataBits + " " + par
-                + (stopBits == StopBits.ONE ? " -cstopb" : " cstopb")
-                + (flowControl == FlowControl.CTSRTS ? " crtscts" : " -crtscts")
-                + (flowControl == FlowControl.XONXOFF ? " ixon ixoff" : " -ixon -ixoff") + " raw -echo";
+                + (stopBits == StopBits.ONE ? " -cstopb" : " cstopb") + " -crtscts -ixon -ixoff raw -echo";
             try
             {
                 using (Process p = Process.Start(new ProcessStartInfo("stty", args) { UseShellExecute = false, RedirectStandardError = true }))
