@@ -254,6 +254,14 @@ namespace Tests
             WaitForGroup();
             Assert.Equal(new[] { "00000005", "00000007" }, new[] { Group[0].Adress, Group[1].Adress });
             Assert.Equal(new long[] { 99, 2 }, new[] { Group[0].Typ, Group[1].Typ });
+            Assert.Equal(new long[] { 1, 2 }, new[] { Group[0].nn, Group[1].nn });
+            Assert.EndsWith("всего 2", Get<GroupBox>("gBManyDevice").Text.TrimEnd());
+            var grid = Get<DataGrid>("dGRoup");
+            grid.CurrentCell = new DataGridCell(1, 1);
+            grid.CurrentCell = new DataGridCell(0, 1);
+            Group[0].Adress = "00000009";
+            grid.CurrentCell = new DataGridCell(1, 1);
+            Assert.Equal(new long[] { 0, 2 }, new[] { Group[0].Typ, Group[1].Typ });
             Press("but_ClearGroup");
             Assert.Equal(0, Group.Count);
         }

@@ -105,7 +105,7 @@ namespace MainForm
 		}
 
 		/// <summary>
-		/// A row whose address did not change while it was current has its type reset to unknown;
+		/// A row whose address changed while it was current has its type reset to unknown;
 		/// the new row and its address are then remembered for the next change.
 		/// </summary>
 		private void dGRoup_CurrentCellChanged(object sender, System.EventArgs e)
@@ -114,7 +114,7 @@ namespace MainForm
 			{
 				if(Rowold >=0)
 				{
-					if(dsPulList.Regestrator[Rowold].Adress == Addressold)
+					if(dsPulList.Regestrator[Rowold].Adress != Addressold)
 					{
 						SetRegistratorRowValue(dsPulList.Regestrator[Rowold],"Неопределён",RegistratorCols.TypeName);
 						SetRegistratorRowValue(dsPulList.Regestrator[Rowold],0,RegistratorCols.Type);

@@ -396,16 +396,16 @@ namespace MainForm
 	
 
 		/// <summary>
-		/// Numbers a new registrar row with the next position when its nn is empty. The count shown
-		/// is Rows.Count + 1 because the row being added is not counted yet when this fires.
+		/// Numbers a new registrar row with its position when its nn is empty. The count shown
+		/// is Rows.Count because the row being added is already counted when this fires.
 		/// </summary>
 		private void OnRowChanged(object sender, dsPul.RegestratorRowChangeEvent e)
 		{
 
 			if ( e.Row.IsnnNull())
 			{
-				e.Row.nn = dsPulList.Regestrator.Rows.Count+1;
-				gBManyDevice.Text = "Группа приборов , всего "+(dsPulList.Regestrator.Rows.Count+1).ToString()+"   ";
+				e.Row.nn = dsPulList.Regestrator.Rows.Count;
+				gBManyDevice.Text = "Группа приборов , всего "+dsPulList.Regestrator.Rows.Count.ToString()+"   ";
 
 			}
 		}
