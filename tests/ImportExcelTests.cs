@@ -28,5 +28,19 @@ namespace Tests
             Assert.False(import.Parse());
             Assert.Empty(import.ListRegistrtors);
         }
+
+        [Fact]
+        public void AMissingSheetLeavesNoneSelectedAndCloseEndsAnExcelThatOpenedNothing()
+        {
+            var import = new ImportExcel.ImportExcel("data/flats.csv");
+            Assert.True(import.SetWorkSheet(import.GetSheets[0].ToString()));
+            Assert.Equal("Иванов", import.GetValue("$C$3"));
+            Assert.False(import.SetWorkSheet("Нет такого"));
+            Assert.Null(import.GetValue("$C$3"));
+
+            var unopened = new ImportExcel.ImportExcel();
+            unopened.Close();
+            Assert.False(unopened.Open("data/flats.csv"));
+        }
     }
 }

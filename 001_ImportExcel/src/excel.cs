@@ -244,13 +244,13 @@ namespace ImportExcel
         }
 
         /// <summary>
-        /// Does nothing unless a workbook is open. Quit ends the Excel instance, and fXL is set to
-        /// null, so this object can't open another file afterwards. The forced full collection lets
-        /// the released interop wrappers be finalized.
+        /// Does nothing once closed; otherwise it ends the Excel instance even if no workbook was
+        /// opened. fXL is set to null, so this object can't open another file afterwards. The forced
+        /// full collection lets the released interop wrappers be finalized.
         /// </summary>
         public void Close()
         {
-            if (fOpen)
+            if (fXL != null)
             {
                 fXL.Quit();
                 fXL = null;
@@ -258,7 +258,8 @@ namespace ImportExcel
                 fXLWorksheet = null;
                 fOpen = false;
                 fileName = "";
-                ListSheets.Clear();
+                if (ListSheets != null)
+                    ListSheets.Clear();
                 GC.GetTotalMemory(true);
             }
         }
@@ -277,8 +278,8 @@ namespace ImportExcel
 
 
         /// <summary>
-        /// Interop sheet collections are 1-based, hence i + 1. Returns null if reading the names
-        /// fails.
+        /// Interop sheet collections are 1-based, hence i + 1. Sheets that are not worksheets, such
+        /// as chart sheets, are left out. Returns null if reading the names fails.
         /// </summary>
         private System.Collections.ArrayList CreateListSheets(Excel.Workbook workbook)
         {
@@ -287,7 +288,8 @@ namespace ImportExcel
                 System.Collections.ArrayList result = new System.Collections.ArrayList();
                 Excel.Sheets sheets = workbook.Sheets;
                 for (int i = 0; i < sheets.Count; i++)
-                    result.Add(((Excel.Worksheet)sheets[i + 1]).Name);
+                    if (sheets[i + 1] is Excel.Worksheet)
+                        result.Add(((Excel.Worksheet)sheets[i + 1]).Name);
 
                 return result;
             }
@@ -313,8 +315,9 @@ namespace ImportExcel
                     throw new Exception();
 
                 Excel.Sheets sheets = fXLWorkbook.Sheets;
+                fXLWorksheet = null;
                 for (int i = 0; i < sheets.Count; i++)
-                    if (((Excel.Worksheet)sheets[i + 1]).Name == Name)
+                    if (sheets[i + 1] is Excel.Worksheet && ((Excel.Worksheet)sheets[i + 1]).Name == Name)
                         fXLWorksheet = (Excel.Worksheet)sheets[i + 1];
 
                 if (fXLWorksheet == null)
