@@ -7,10 +7,9 @@ namespace Logging
     {
         const ulong countToCheckSize = 50000;
         /// <summary>
-        /// The file name depends on the local date format, which may contain path separators on
-        /// some cultures.
+        /// The file name holds the local short date, with any slashes of its format turned into dots.
         /// </summary>
-        private string _filename =  Environment.CurrentDirectory + "\\" + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString() + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second  +".pid" + Process.GetCurrentProcess().Id + ".txt";
+        private string _filename =  Environment.CurrentDirectory + "\\" + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString().Replace('/', '.') + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second  +".pid" + Process.GetCurrentProcess().Id + ".txt";
         private StreamWriter log;
         public string LogFile
         {
@@ -58,7 +57,7 @@ namespace Logging
 
         public Log(uint prefix)
         {
-            _filename = Environment.CurrentDirectory + "\\" + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString() + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second + ".pid" + Process.GetCurrentProcess().Id + ".txt";
+            _filename = Environment.CurrentDirectory + "\\" + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString().Replace('/', '.') + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second + ".pid" + Process.GetCurrentProcess().Id + ".txt";
             logEnabled = true;
             // Field initializers have already run, so reassigning locker here is safe only because
             // no other thread can hold a reference to this instance yet.
@@ -68,7 +67,7 @@ namespace Logging
             countCheckSize = countToCheckSize;
             // The numeric prefix goes before the process name, so two Log instances started in the
             // same second by one process still get different file names.
-            _filename = Environment.CurrentDirectory + "\\" + prefix + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString() + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second + ".pid" + Process.GetCurrentProcess().Id + ".txt";
+            _filename = Environment.CurrentDirectory + "\\" + prefix + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString().Replace('/', '.') + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second + ".pid" + Process.GetCurrentProcess().Id + ".txt";
             Init();
         }
 

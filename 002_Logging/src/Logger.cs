@@ -26,9 +26,8 @@ namespace Logging
             lock (locker)
             {
                 string log_str;
-                // TargetSite is null for an exception that was never thrown, so this line then
-                // throws NullReferenceException inside the lock.
-                log_str = "EXCEPTION at " + ex.TargetSite.ToString();
+                // TargetSite is null for an exception that was never thrown; the line then names no method.
+                log_str = "EXCEPTION at " + ex.TargetSite;
                 log_str += Environment.NewLine;
                 log_str += "Exception message: ";
                 log_str += ex.Message;
@@ -83,7 +82,7 @@ namespace Logging
             {
                 string log_str;
                 // The same null TargetSite rule applies as in Logger.AddMessage(Exception).
-                log_str = "EXCEPTION at " + ex.TargetSite.ToString();
+                log_str = "EXCEPTION at " + ex.TargetSite;
                 log_str += Environment.NewLine;
                 log_str += "Exception message: ";
                 log_str += ex.Message;
