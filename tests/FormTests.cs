@@ -105,6 +105,7 @@ namespace Tests
         {
             if (form != null && !form.IsDisposed) form.Close();
             line?.Dispose();
+            Control.CheckForIllegalCrossThreadCalls = false;
         }
 
         [Fact]
@@ -163,8 +164,12 @@ namespace Tests
             StartOn("00000005:99", "5");
             Press("bGetDev");
             Table("dsCurr2")[2].Value = "12,5";
+            Table("dsCurr2")[3].Value = "abc";
+            Table("dsCurr2")[4].fWrite = false;
             Press("bSaveCurrent");
             Assert.Equal("Записано", Table("dsCurr2")[2].CommentEr);
+            Assert.Equal("Не корр. значение", Table("dsCurr2")[3].CommentEr);
+            Assert.Equal("", Table("dsCurr2")[4].CommentEr);
             Press("bReadCurrent");
             Assert.Equal("12,5", Table("dsCurr2")[2].Value);
             Press("bResetCurrent");
@@ -202,6 +207,10 @@ namespace Tests
             Assert.Equal("00 00 00 05 06 0c 50 3d ", log[log.Count - 1].WriteData.Substring(0, 24));
             Press("breadAllSys");
             Assert.Equal(0.0.ToString("N2"), Table("dsSys")[2].Value);
+            Get<ComboBox>("CBPort").SelectedIndex = 8;
+            Press("bWrAllSys");
+            Press("bDefaultSys");
+            Assert.True(Get<Button>("bWrAllSys").Enabled && Get<Button>("bDefaultSys").Enabled);
         }
 
         [Fact]
@@ -220,6 +229,10 @@ namespace Tests
             add[3].Value = "";
             Press("btReadAdd");
             Assert.Equal("41", add[3].Value);
+            Get<TextBox>("tbNetAdr").Text = "9";
+            Press("btReadAdd");
+            var log = Get<DsInfo>("dsInfo").Info;
+            Assert.Equal("Нет связи", log[log.Count - 1].WriteData);
         }
 
         [Fact]
@@ -246,6 +259,8 @@ namespace Tests
         [Fact]
         public void SearchAddsEachMeterFoundWithItsType()
         {
+            // as under a debugger on Windows: a control touched off the form's thread throws
+            Control.CheckForIllegalCrossThreadCalls = true;
             StartOn("00000005:99 00000007:2", "5");
             Get<RadioButton>("rBManyDevice").Checked = true;
             Get<TextBox>("tBStartFind").Text = "4";
@@ -264,6 +279,11 @@ namespace Tests
             Assert.Equal(new long[] { 0, 2 }, new[] { Group[0].Typ, Group[1].Typ });
             Press("but_ClearGroup");
             Assert.Equal(0, Group.Count);
+            Get<TextBox>("tBStartFind").Text = "7";
+            Get<TextBox>("tBFinishFind").Text = "4";
+            Press("bFindDev");
+            var log = Get<DsInfo>("dsInfo").Info;
+            Assert.Equal("Не корректный интервал", log[log.Count - 1].WriteData);
         }
 
         void GroupOf(params string[] addresses)

@@ -242,9 +242,8 @@ namespace MainForm
 			{
 				SerialInfo info=new SerialInfo();
 				
-				// A non-numeric count in the text box throws here, before the settings file is
-				// written.
-				info.m_Count=Convert.ToInt32(tb_CountDiags.Text,10);
+				// A non-numeric count in the text box is saved as 0, which starts no run.
+				int.TryParse(tb_CountDiags.Text,out info.m_Count);
 				info.Pause=dt_DiagsPause.Value;
 				info.TimeToDiag=dt_TimeDiags.Value;
 				FileStream SerializationStream = File.Create(SETTINGS_FILE_NAME);
@@ -459,6 +458,7 @@ namespace MainForm
 				else
 				{
 					AddInf("Ошибка открытия порта");
+					bWrAllSys.Enabled=true;
 				}
 			}
 			else
@@ -539,7 +539,7 @@ namespace MainForm
 					else
 					{
 						AddInf("Ошибка открытия порта");
-						
+						bDefaultSys.Enabled=true;
 					}
 				}
 				else
@@ -1003,7 +1003,7 @@ namespace MainForm
 							else
 							{
 								SpeedPort=19200;
-                                            				
+								Pul.ComPort.SetConfig(rsinf);
 								DevType=-1;
 							
 								GetTypeDevice();
@@ -1106,16 +1106,28 @@ namespace MainForm
 				{
 					AddInfo("Ошибка открытия порта");
 				}
-				// These button updates run on the worker thread without Invoke.
-				bWrAllSys.Enabled=true;
-				bResetCurrent.Enabled=true;
-				bStop.Enabled=false;
-				bDefaultSys.Enabled=true;
-				bTestAll.Enabled=true;
-				m_EventEneDiag.Set();
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				// An error ends the run as the end of the list does, and is shown in the log.
+				AddInfo(ex.Message);
+				RunGroup=null;
+				Pul.ComPort.Close();
+			}
+			finally
+			{
+				// The buttons are restored on the form's thread, unless the window is gone; the
+				// end is signalled in any case.
+				if(this.IsHandleCreated)
+					this.BeginInvoke(new DefaultDelegate(delegate
+					{
+						bWrAllSys.Enabled=true;
+						bResetCurrent.Enabled=true;
+						bStop.Enabled=false;
+						bDefaultSys.Enabled=true;
+						bTestAll.Enabled=true;
+					}));
+				m_EventEneDiag.Set();
 			}
 		}
 	}

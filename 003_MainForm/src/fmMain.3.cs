@@ -427,9 +427,9 @@ namespace MainForm
 					
 					}
 					address++;
-					// Each probed address advances the bar by one, matching the Maximum of EndAdr
-					// - BeginAdr + 1 set before the thread starts.
-					pBRead.Value += 1;
+					// Each probed address advances the bar by one on the form's thread, matching the
+					// Maximum of EndAdr - BeginAdr + 1 set before the thread starts.
+					this.BeginInvoke(new DefaultDelegate(delegate{pBRead.Value += 1;}));
 					if (address > EndAdr || fStop)
 						break;
 				}
@@ -439,10 +439,13 @@ namespace MainForm
 			{
 				AddInf("Порт занят");
 			}
-			// These controls are changed straight from the search thread at the end of the search.
-			bFindDev.Enabled = true;
-			bStop.Enabled = false;
-			panel5.Enabled = true;
+			// These controls are changed on the form's thread at the end of the search.
+			this.Invoke(new DefaultDelegate(delegate
+			{
+				bFindDev.Enabled = true;
+				bStop.Enabled = false;
+				panel5.Enabled = true;
+			}));
 		}
 
 		private void InsertRegPul(AsincRlt result)
@@ -475,11 +478,9 @@ namespace MainForm
 				{
 					BeginAdr = Convert.ToInt32(tBStartFind.Text.Trim());
 					EndAdr = Convert.ToInt32(tBFinishFind.Text.Trim());
-					// Set before the range check, so a reversed range can give a Maximum of zero
-					// or less.
-					pBRead.Maximum = EndAdr - BeginAdr +1;
 					if(BeginAdr <= EndAdr)
 					{			
+						pBRead.Maximum = EndAdr - BeginAdr +1;
 						fStop = false;
 						ThsGroup = null;
 						ThGroup = null;
@@ -606,8 +607,8 @@ namespace MainForm
 				{
 					s1 = s1.Insert(0, s);
 					// After inserting, the string holds s_sz + s.Length characters; taking
-					// s.Length of them away from index s_sz - 1 leaves exactly s_sz characters.
-					s1 = s1.Remove(s_sz - 1, s.Length);
+					// s.Length of them away from index s_sz leaves exactly s_sz characters.
+					s1 = s1.Remove(s_sz, s.Length);
 				}
 			}
 			else
@@ -839,10 +840,10 @@ namespace MainForm
 				m_ReportAfterDiagnostics = new DiagnosticReport[dsPulList.Regestrator.Count];
 				while(!fStop)
 				{
-					// Each pass starts a group check and then blocks on the event until that check
-					// signals the end, so passes never overlap.
-					bTestAll_Click(this, new System.EventArgs());
+					// Each pass clears the event, starts a group check and then blocks on the event
+					// until that check signals the end, so passes never overlap.
 					m_EventEneDiag.Reset();
+					bTestAll_Click(this, new System.EventArgs());
 					m_EventEneDiag.WaitOne();
 					//Составляем отчёт
 					if( m_ReportAfterDiagnostics.Length == dsPulList.Regestrator.Count)

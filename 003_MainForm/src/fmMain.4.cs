@@ -159,9 +159,12 @@ namespace MainForm
 					case "1":
 						break;
 					case "2":
-						// Only code "2" closes the workbook, because it is the only case where the
-						// excel object exists. Any other exception is swallowed without closing.
 						excel.Close ();
+						break;
+					default:
+						// Any other error is shown, and the workbook is closed if it was opened.
+						MessageBox.Show (f.Message);
+						if (excel != null) excel.Close ();
 						break;
 				}
 			}
@@ -288,16 +291,13 @@ namespace MainForm
                     PVs[regCount++] = CreateParamValVariable(xsdImportExcel.eImportExcel[i].Floor, dsStructSets.DeviceParam[indSets].GetParametrsRows()[j].Name, "", "", "", sv);
                 }
                 ParametrValue[] PV = Pul.NewCurrPars(PVs);
+                // ReadEr is reset before the loop and is set by any parameter that has both a
+                // reply and a value and was refused; a quality of 192 counts as success.
+                ReadEr = false;
                 for (int i = 0; i < PV.Length; i++)
                 {
-                    // ReadEr ends up reflecting only the last parameter that has both a reply and
-                    // a value; a quality of 192 counts as success.
                     if (PV[i] == null || PVs[i].val == null) continue;
-                    if (PV[i].Qualit == 192)
-                    {
-                        ReadEr = false;
-                    }
-                    else
+                    if (PV[i].Qualit != 192)
                     {
                         ReadEr = true;
                     }
@@ -369,6 +369,8 @@ namespace MainForm
                 Pul.ComPort.MaxRepeat = MaxRep;
                 Pul.ComPort.AfteTime = AfteTime;
                 Pul.ComPort.BefoTime = BeforeTime;
+                try
+                {
                     PVs = null;
                     PVs = new ParamVal[dsWAdd.CurrParam.Count];
                     string sv="";
@@ -387,21 +389,27 @@ namespace MainForm
                     }
                     AddInfo("Чтение добавок каналов");
                     Pul.GetCurrPars(PVs);
+                    int read = 0;
                     for (int i = 0; i < PVs.Length; i++)
                     {
-                        // Only readings with quality 192 are copied into the table; other rows
-                        // keep their previous value.
-                        if (PVs[i].val.Qualit == 192)
+                        // Only readings with quality 192 are copied into the table; other rows,
+                        // and those left unread after the device stopped answering, stay empty.
+                        if (PVs[i].val != null && PVs[i].val.Qualit == 192)
                         {
                             dsWAdd.CurrParam[i].Value = PVs[i].val.Value.ToString();
+                            read++;
                         }
                             
                     }
 
                     // Writing corrections is enabled only after a read has filled the table.
                     this.bWriteAdd.Enabled = true;
-                    if (dsWAdd.CurrParam.Count == 0) AddInf("Нет связи");
+                    if (read == 0) AddInf("Нет связи");
+                }
+                finally
+                {
                     Pul.ComPort.Close();
+                }
                     this.bWrAllSys.Enabled = true; 
      
             }

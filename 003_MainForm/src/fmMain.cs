@@ -129,9 +129,10 @@ namespace MainForm
                 }
                 else
                 {
-                    // The grids are rebuilt only when the group thread is absent or not running.
-                    // This avoids clearing tables that the group poll is still writing.
-                    if (ThGroup.ThreadState == System.Threading.ThreadState.Running) f = false;
+                    // The grids are rebuilt only when the group thread is absent or has ended, even
+                    // while it sleeps or waits on the port. This avoids clearing tables that the
+                    // group poll is still writing.
+                    if (ThGroup.IsAlive) f = false;
                     else f = true;
                 }
                 if (f)
@@ -423,8 +424,11 @@ namespace MainForm
                     
                 }
             }
-            catch (Exception)
-            {               
+            catch (Exception e)
+            {
+                // A failed reset or write is shown and reported to the caller as not done.
+                MessageBox.Show(e.Message);
+                ReadEr = true;
             }
         }
         /// <summary>
@@ -897,6 +901,8 @@ namespace MainForm
                     }
                 }
                 ParametrValue[] r = Pul.NewCurrPars(PVs);
+                // ReadEr is reset before the loop and is set by any refused write.
+                ReadEr = false;
                 for (int i = 0; i < r.Length; i++)
                 {
                     if (r[i] != null && PVs [i].val != null)
@@ -904,8 +910,6 @@ namespace MainForm
                         if (r[i].Qualit == 192) 
                         {
                             dsCurr2.CurrParam[i].CommentEr = "Записано";
-                            // ReadEr here follows the last row that produced a result.
-                            ReadEr = false;
                         }
                         else
                         {
@@ -913,7 +917,9 @@ namespace MainForm
                             ReadEr = true;
                         }
                     }
-                    else dsCurr2.CurrParam[i].CommentEr = "Не записано";
+                    // A ticked row with a value that was not sent; unticked rows and bad values
+                    // keep their comment.
+                    else if (PVs[i].val != null) dsCurr2.CurrParam[i].CommentEr = "Не записано";
                 }
             }
             catch (Exception e1)
