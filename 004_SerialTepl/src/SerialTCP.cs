@@ -240,7 +240,8 @@ namespace SerialTepl
 			{
 				return false;
 			}
-			Process cmd = new Process();
+			using(Process cmd = new Process())
+			{
 			cmd.StartInfo.UseShellExecute = false;
 			cmd.StartInfo.RedirectStandardOutput = true;
 
@@ -257,9 +258,9 @@ namespace SerialTepl
 				s = cmd.StandardOutput.ReadLine();
 				if(s != null)
 				{
-					// Success only means some output line mentions the address; the reply text
-					// itself is not parsed.
-					if(s.IndexOf(adr) >= 0)
+					// Success means a reply line, the only kind that carries the TTL; the first
+					// line, which names the address, does not count.
+					if(s.ToUpper().IndexOf("TTL=") >= 0)
 					{
 						cmd.WaitForExit();
 						return true;
@@ -269,6 +270,7 @@ namespace SerialTepl
 			cmd.WaitForExit();
 			
 			return false;
+			}
 		}
 		public override Object GetConfig()
 		{

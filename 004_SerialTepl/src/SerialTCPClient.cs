@@ -15,6 +15,8 @@ namespace SerialTepl
 			{
 				try
 				{
+					// A client left from an earlier Connect is closed before it is replaced.
+					if(_tcpClient != null) _tcpClient.Close();
 					_tcpClient = new TcpClient();
 					// Blocking reads on this stream time out after 200 ms.
 					_tcpClient.ReceiveTimeout = 200;
@@ -26,6 +28,7 @@ namespace SerialTepl
 				catch(Exception er)
 				{
 					Logger.AddMessage(er);
+					_tcpClient.Close();
 					fConnect = false;
 					return false;
 				}

@@ -164,17 +164,19 @@ namespace SerialTepl
 		}
 		public override bool SetConfig(object ConfigInfo)
 		{
-			// Returns true once the three commands are sent, whatever the replies are.
+			// Returns true once the three commands are answered, as Connect requires of its own.
 			if(tcpClient.Connected && ConfigInfo != null)
 			{
 				byte [] str = new byte[3]{0x30, 0x01, 0x10};
 				str = tcpClient.SendArray(str);
+				if(str == null) return false;
 				str = new byte[4]{0x18, 0x02, 0x00, 0x00};
 				str = tcpClient.SendArray(str);
+				if(str == null) return false;
 				str = new byte[4]{0x10, 0x02, 0x00, 0x03};
 				str[2] = MoxaBaude.GetBaude(((TCPInfoMoxa)ConfigInfo).Speed);
 				str = tcpClient.SendArray(str);
-				return true;
+				return str != null;
 			}
 			return false;
 
@@ -256,12 +258,8 @@ namespace SerialTepl
 			if(tcpClient != null)
 			{
 				base.Close();
-				// tcpClient is closed only if still connected, so a half-failed Connect does not
-				// close it twice.
-				if(tcpClient.Connected)
-				{
-					tcpClient.Close();
-				}
+				// tcpClient is closed even when its link has dropped; closing twice does no harm.
+				tcpClient.Close();
 			}
 		}
 	}

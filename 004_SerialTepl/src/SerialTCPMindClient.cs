@@ -202,14 +202,22 @@ namespace SerialTepl
 								}
 								catch(Exception ex_1)
 								{
+									Logger.AddMessage(ex_1);
 								}
 								//recv answer
 								try
 								{
 									IPEndPoint serverEndPoint = null;
 									// Receive blocks for up to the 10 s timeout set in Connect; a
-									// timeout throws and is swallowed, ending in false.
-									byte[] resultA = udpClient.Receive(ref serverEndPoint);
+									// timeout leaves no answer and the frame is sent once more.
+									byte[] resultA = null;
+									try
+									{
+										resultA = udpClient.Receive(ref serverEndPoint);
+									}
+									catch(SocketException)
+									{
+									}
 									if(resultA != null) 
 									{
 										if(serverEndPoint != null) 
@@ -447,8 +455,7 @@ namespace SerialTepl
 									Logger.AddMessage(@"[SerialTCPMindClient][Connect] SUCCESS SendSpeed to " + mindInfo.Speed.ToString() + " for " + BEGIN_TRANSIT_X);
 									base.Close();
 									Thread.Sleep(10000);
-									// The true result stands even if this reconnect fails; then
-									// Connected stays false.
+									// Only this reconnect sets Connected, and with it the result.
 									if(base.Connect(tcpInf))
 									{
 										Logger.AddMessage(@"[SerialTCPMindClient][Connect] " + this.GetHashCode().ToString() + " 2 base connected for " + BEGIN_TRANSIT_X);
@@ -460,9 +467,9 @@ namespace SerialTepl
 									Logger.AddMessage(@"[SerialTCPMindClient][Connect] FAILED SendSpeed to " + mindInfo.Speed.ToString() + " for " + BEGIN_TRANSIT_X);
 								}
 							}
-							// fResult reports only the transit handshake, not whether the later
-							// speed change worked.
-							return fResult;
+							// True only when the handshake, the speed change and the reconnect all
+							// worked.
+							return fConnect;
 						}
 						catch(Exception er)
 						{

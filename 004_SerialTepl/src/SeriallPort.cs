@@ -338,7 +338,10 @@ public override byte[] SendArray(byte[] OutBytes)
                 // The \\.\ device path form also opens ports numbered above 9. Data bits are fixed
                 // at 8 here, whatever DataBits holds.
                 if (Connect("\\\\.\\Com"+rsInfo.PortName.ToString())){
-                    return SetPort(rsInfo.Speed,rsInfo.Parity2,rsInfo.StopBit,8);
+                    // A port that opens but cannot be configured is closed again.
+                    if (SetPort(rsInfo.Speed,rsInfo.Parity2,rsInfo.StopBit,8)) return true;
+                    Close();
+                    return false;
                 }else{
                     return false;
                 }
