@@ -47,7 +47,8 @@ namespace Tests
             using (Socat.Meters(22, "00000005:99"))
             {
                 var port = Port(22);
-                var pul = On<PulsarM>(port);
+                var sent = new List<byte[]>();
+                var pul = On<PulsarM>(port, sent);
                 Assert.Equal(0.0, pul.GetCurrPar("00000005", "K3", "", "", "").Value);
                 Assert.Equal(192, pul.NewCurrPar("00000005", "K3", "", "", "", "12,5").Qualit);
                 Assert.Equal(12.5, pul.GetCurrPar("00000005", "K3", "", "", "").Value);
@@ -59,6 +60,11 @@ namespace Tests
 
                 Assert.Equal(192, pul.NewCurrPar("00000005", "LN", "", "", "", "7").Qualit);
                 Assert.Equal(7.0, pul.GetCurrPar("00000005", "LN", "", "", "").Value);
+                // the protocol version L is parameter 5, the pause between sends P parameter 4
+                Assert.Equal(192, pul.NewCurrPar("00000005", "L", "", "", "", "2").Qualit);
+                Assert.Equal(new byte[] { 5, 0 }, new ArraySegment<byte>(sent[sent.Count - 1], 6, 2));
+                pul.GetCurrPar("00000005", "P", "", "", "");
+                Assert.Equal(new byte[] { 4, 0 }, new ArraySegment<byte>(sent[sent.Count - 1], 6, 2));
                 Assert.Equal(16, ((byte[])pul.GetCurrPar("00000005", "S", "", "", "").Value).Length);
 
                 Assert.Equal(192, pul.NewCurrPar("00000005", "KAdd2", "", "", "", "41").Qualit);

@@ -271,15 +271,14 @@ namespace PulsarWork
                     return CommandPulsarM.NumbeParametr.PausePic;
                 case PrefectCommand.B:
                     return CommandPulsarM.NumbeParametr.Diagnostic;
-                // L maps to AutoJampTime and P maps to Version; this pairing is not what the
-                // constant names suggest, so keep it when editing.
+                // L, the protocol version, maps to Version.
                 case PrefectCommand.L:
-                    return CommandPulsarM.NumbeParametr.AutoJampTime ;
+                    return CommandPulsarM.NumbeParametr.Version ;
                 case PrefectCommand.LN:
                     return CommandPulsarM.NumbeParametr.NumbeRing ;
-                // P returns the Version number (0x0005), not PausePic, which is FP's number.
+                // P, the pause between sends, maps to PausePic, the number FP also has.
                 case PrefectCommand.P:
-                    return CommandPulsarM.NumbeParametr.Version;
+                    return CommandPulsarM.NumbeParametr.PausePic;
                 case PrefectCommand.Mod1:
                     return CommandPulsarM.NumbeParametr.StatusMod1;
                 case PrefectCommand.Mod2:
