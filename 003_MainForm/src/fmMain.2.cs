@@ -1116,10 +1116,10 @@ namespace MainForm
 			}
 			finally
 			{
-				// The buttons are restored on the form's thread, unless the window is gone; the
-				// end is signalled in any case.
+				// Unless the window is gone, the buttons are restored on the form's thread; then
+				// the end is signalled.
 				if(this.IsHandleCreated)
-					this.BeginInvoke(new DefaultDelegate(delegate
+					this.Invoke(new DefaultDelegate(delegate
 					{
 						bWrAllSys.Enabled=true;
 						bResetCurrent.Enabled=true;

@@ -129,9 +129,9 @@ namespace MainForm
                 }
                 else
                 {
-                    // The grids are rebuilt only when the group thread is absent or has ended, even
-                    // while it sleeps or waits on the port. This avoids clearing tables that the
-                    // group poll is still writing.
+                    // The grids are rebuilt only when the group thread is absent or has ended; one
+                    // that sleeps or waits on the port is still alive. This avoids clearing tables
+                    // that the group poll is still writing.
                     if (ThGroup.IsAlive) f = false;
                     else f = true;
                 }
