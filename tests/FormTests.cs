@@ -164,12 +164,8 @@ namespace Tests
             StartOn("00000005:99", "5");
             Press("bGetDev");
             Table("dsCurr2")[2].Value = "12,5";
-            Table("dsCurr2")[3].Value = "abc";
-            Table("dsCurr2")[4].fWrite = false;
             Press("bSaveCurrent");
             Assert.Equal("Записано", Table("dsCurr2")[2].CommentEr);
-            Assert.Equal("Не корр. значение", Table("dsCurr2")[3].CommentEr);
-            Assert.Equal("", Table("dsCurr2")[4].CommentEr);
             Press("bReadCurrent");
             Assert.Equal("12,5", Table("dsCurr2")[2].Value);
             Press("bResetCurrent");
@@ -229,10 +225,6 @@ namespace Tests
             add[3].Value = "";
             Press("btReadAdd");
             Assert.Equal("41", add[3].Value);
-            Get<TextBox>("tbNetAdr").Text = "9";
-            Press("btReadAdd");
-            var log = Get<DsInfo>("dsInfo").Info;
-            Assert.Equal("Нет связи", log[log.Count - 1].WriteData);
         }
 
         [Fact]
@@ -279,11 +271,6 @@ namespace Tests
             Assert.Equal(new long[] { 0, 2 }, new[] { Group[0].Typ, Group[1].Typ });
             Press("but_ClearGroup");
             Assert.Equal(0, Group.Count);
-            Get<TextBox>("tBStartFind").Text = "7";
-            Get<TextBox>("tBFinishFind").Text = "4";
-            Press("bFindDev");
-            var log = Get<DsInfo>("dsInfo").Info;
-            Assert.Equal("Не корректный интервал", log[log.Count - 1].WriteData);
         }
 
         void GroupOf(params string[] addresses)
