@@ -242,34 +242,34 @@ namespace SerialTepl
 			}
 			using(Process cmd = new Process())
 			{
-			cmd.StartInfo.UseShellExecute = false;
-			cmd.StartInfo.RedirectStandardOutput = true;
+				cmd.StartInfo.UseShellExecute = false;
+				cmd.StartInfo.RedirectStandardOutput = true;
 
-			cmd.StartInfo.FileName = "ping";
-			cmd.StartInfo.Arguments = adr;
-			cmd.StartInfo.CreateNoWindow = true;
+				cmd.StartInfo.FileName = "ping";
+				cmd.StartInfo.Arguments = adr;
+				cmd.StartInfo.CreateNoWindow = true;
 
-			cmd.Start();
+				cmd.Start();
 
 			
-			string s;
-			do
-			{
-				s = cmd.StandardOutput.ReadLine();
-				if(s != null)
+				string s;
+				do
 				{
-					// Success means a reply line, the only kind that carries the TTL; the first
-					// line, which names the address, does not count.
-					if(s.ToUpper().IndexOf("TTL=") >= 0)
+					s = cmd.StandardOutput.ReadLine();
+					if(s != null)
 					{
-						cmd.WaitForExit();
-						return true;
+						// Success means a reply line, the only kind that carries the TTL; the first
+						// line, which names the address, does not count.
+						if(s.ToUpper().IndexOf("TTL=") >= 0)
+						{
+							cmd.WaitForExit();
+							return true;
+						}
 					}
-				}
-			}while(s != null);
-			cmd.WaitForExit();
+				}while(s != null);
+				cmd.WaitForExit();
 			
-			return false;
+				return false;
 			}
 		}
 		public override Object GetConfig()
