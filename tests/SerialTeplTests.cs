@@ -91,5 +91,30 @@ namespace Tests
             client.Close();
             listener.Stop();
         }
+
+        // A converter that takes the speed frames but never answers BEGIN_TRANSIT; its settings
+        // port is on this machine, not on the broadcast address.
+        [Fact]
+        public void MindClientConnectFailsWhenTheTransitGetsNoAnswer()
+        {
+            var settings = new UdpClient(new IPEndPoint(IPAddress.Loopback, 1460));
+            var frames = 0;
+            new Thread(() =>
+            {
+                var from = new IPEndPoint(IPAddress.Any, 0);
+                try { while (true) { settings.Receive(ref from); frames++; settings.Send(new byte[50], 50, from); } }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var mind = new SerialTCPMindClient();
+            typeof(SerialTCPMindClient).GetField("broadcastIP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(mind, IPAddress.Loopback);
+
+            Assert.False(mind.Connect(new MindInfo((IPEndPoint)listener.LocalEndpoint)));
+            Assert.False(mind.Connected);
+            Assert.Equal(1, frames);
+            settings.Close();
+            listener.Stop();
+        }
     }
 }

@@ -339,6 +339,8 @@ namespace SerialTepl
 					if(base.Connect(tcpInf))
 					{
 						Logger.AddMessage(@"[SerialTCPMindClient][Connect] " + this.GetHashCode().ToString() + " 1 base connected for " + BEGIN_TRANSIT_X);
+						// This session only carries the handshake: Connected waits for the final reconnect.
+						fConnect = false;
 						bool fResult = false;
 						try
 						{
