@@ -436,7 +436,7 @@ namespace MainForm
 		/// In single mode the settings are written at once. In group mode WriteSys runs as the
 		/// group job with ftest cleared, so rows show "Выполнено" on success.
 		/// </summary>
-		private void button3_Click(object sender, System.EventArgs e)
+		private void bWrAllSys_Click(object sender, System.EventArgs e)
 		{
 			bWrAllSys.Enabled=false;
 			if(rBOneDevice.Checked==true)
@@ -475,7 +475,7 @@ namespace MainForm
 			}
 		}
 		
-		private void button2_Click(object sender, System.EventArgs e)
+		private void breadAllSys_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -514,7 +514,7 @@ namespace MainForm
 		/// Builds the default configuration first, then resets either the single device or each
 		/// device in the list in the background.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void bDefaultSys_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -855,7 +855,7 @@ namespace MainForm
 			
 		}
 
-		private void button1_Click_1(object sender, System.EventArgs e)
+		private void bStop_Click(object sender, System.EventArgs e)
 		{
 					
 			StopAllNa();

@@ -143,7 +143,7 @@
 				this.dataGridTextBoxColumn12 = new System.Windows.Forms.DataGridTextBoxColumn();
 				this.dataGridTextBoxColumn13 = new System.Windows.Forms.DataGridTextBoxColumn();
 				this.panel9 = new System.Windows.Forms.Panel();
-				this.buttonSageData = new System.Windows.Forms.Button();
+				this.buttonSaveData = new System.Windows.Forms.Button();
 				this.buttonFileName = new System.Windows.Forms.Button();
 				this.textBoxFileName = new System.Windows.Forms.TextBox();
 				this.buttonOpen = new System.Windows.Forms.Button();
@@ -858,7 +858,7 @@
 				this.button1.TabIndex = 8;
 				this.button1.Text = "Печать";
 				this.button1.Visible = false;
-				this.button1.Click += new System.EventHandler(this.button1_Click_2);
+				this.button1.Click += new System.EventHandler(this.button1_Click);
 				// 
 				// dt_DiagsPause
 				// 
@@ -1046,7 +1046,7 @@
 				this.button2.Size = new System.Drawing.Size(75, 23);
 				this.button2.TabIndex = 10;
 				this.button2.Text = "Цикл";
-				this.button2.Click += new System.EventHandler(this.button2_Click_1);
+				this.button2.Click += new System.EventHandler(this.button2_Click);
 				// 
 				// bWrAllSys
 				// 
@@ -1056,7 +1056,7 @@
 				this.bWrAllSys.Size = new System.Drawing.Size(80, 23);
 				this.bWrAllSys.TabIndex = 9;
 				this.bWrAllSys.Text = "Записать";
-				this.bWrAllSys.Click += new System.EventHandler(this.button3_Click);
+				this.bWrAllSys.Click += new System.EventHandler(this.bWrAllSys_Click);
 				// 
 				// bTestAll
 				// 
@@ -1078,7 +1078,7 @@
 				this.breadAllSys.Size = new System.Drawing.Size(96, 24);
 				this.breadAllSys.TabIndex = 7;
 				this.breadAllSys.Text = "Прочитать все";
-				this.breadAllSys.Click += new System.EventHandler(this.button2_Click);
+				this.breadAllSys.Click += new System.EventHandler(this.breadAllSys_Click);
 				// 
 				// bDefaultSys
 				// 
@@ -1088,7 +1088,7 @@
 				this.bDefaultSys.TabIndex = 6;
 				this.bDefaultSys.Text = "Сброс прибора";
 				this.toolTip1.SetToolTip(this.bDefaultSys, "Сбросить показания прибора, установить текущее время и т.д.");
-				this.bDefaultSys.Click += new System.EventHandler(this.button1_Click);
+				this.bDefaultSys.Click += new System.EventHandler(this.bDefaultSys_Click);
 				// 
 				// imageList1
 				// 
@@ -1144,7 +1144,7 @@
 				this.tbNetAdr.Size = new System.Drawing.Size(100, 20);
 				this.tbNetAdr.TabIndex = 3;
 				this.tbNetAdr.Text = "textBox1";
-				this.tbNetAdr.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+				this.tbNetAdr.TextChanged += new System.EventHandler(this.tbNetAdr_TextChanged);
 				// 
 				// label2
 				// 
@@ -1291,7 +1291,7 @@
 				this.bStop.TabIndex = 5;
 				this.bStop.Text = "Стоп";
 				this.toolTip1.SetToolTip(this.bStop, "Остановить текущую операцию");
-				this.bStop.Click += new System.EventHandler(this.button1_Click_1);
+				this.bStop.Click += new System.EventHandler(this.bStop_Click);
 				// 
 				// but_ClearGroup
 				// 
@@ -1381,7 +1381,7 @@
 				this.dataGridExcel.TabIndex = 1;
 				this.dataGridExcel.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
             this.dataGridTableStyle5});
-				this.dataGridExcel.Navigate += new System.Windows.Forms.NavigateEventHandler(this.dataGridExcel_Navigate_1);
+				this.dataGridExcel.Navigate += new System.Windows.Forms.NavigateEventHandler(this.dataGridExcel_Navigate);
 				// 
 				// dataGridTableStyle5
 				// 
@@ -1455,7 +1455,7 @@
 				// 
 				// panel9
 				// 
-				this.panel9.Controls.Add(this.buttonSageData);
+				this.panel9.Controls.Add(this.buttonSaveData);
 				this.panel9.Controls.Add(this.buttonFileName);
 				this.panel9.Controls.Add(this.textBoxFileName);
 				this.panel9.Controls.Add(this.buttonOpen);
@@ -1465,14 +1465,14 @@
 				this.panel9.Size = new System.Drawing.Size(410, 58);
 				this.panel9.TabIndex = 0;
 				// 
-				// buttonSageData
+				// buttonSaveData
 				// 
-				this.buttonSageData.Location = new System.Drawing.Point(125, 32);
-				this.buttonSageData.Name = "buttonSageData";
-				this.buttonSageData.Size = new System.Drawing.Size(128, 23);
-				this.buttonSageData.TabIndex = 3;
-				this.buttonSageData.Text = "Запись данных";
-				this.buttonSageData.Click += new System.EventHandler(this.button3_Click_1);
+				this.buttonSaveData.Location = new System.Drawing.Point(125, 32);
+				this.buttonSaveData.Name = "buttonSaveData";
+				this.buttonSaveData.Size = new System.Drawing.Size(128, 23);
+				this.buttonSaveData.TabIndex = 3;
+				this.buttonSaveData.Text = "Запись данных";
+				this.buttonSaveData.Click += new System.EventHandler(this.buttonSaveData_Click);
 				// 
 				// buttonFileName
 				// 

@@ -170,7 +170,7 @@ namespace MainForm
 			}
 		}
 
-		private void button3_Click_1(object sender, System.EventArgs e)
+		private void buttonSaveData_Click(object sender, System.EventArgs e)
 		{
             try
             {

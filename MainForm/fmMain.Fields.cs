@@ -102,7 +102,7 @@ namespace MainForm
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn12;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn13;
 		private XSDImportExcel xsdImportExcel;
-		private System.Windows.Forms.Button buttonSageData;
+		private System.Windows.Forms.Button buttonSaveData;
 		private System.Windows.Forms.TextBox textBoxIP;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.Label label5;

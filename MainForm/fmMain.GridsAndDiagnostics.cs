@@ -960,7 +960,7 @@ namespace MainForm
 
 		}
 
-		private void button1_Click_2(object sender, EventArgs e)
+		private void button1_Click(object sender, EventArgs e)
 		{
 		}
 
@@ -1029,10 +1029,6 @@ namespace MainForm
 			CellChanged2 = false;
 		}
 
-		private void breadAllSys_Click(object sender, System.EventArgs e)
-		{
-		}
-
 		private void tbSysProperty_Click(object sender, System.EventArgs e)
 		{
 		
@@ -1074,18 +1070,13 @@ namespace MainForm
 		
 		}
 
-		private void button2_Click_1(object sender, EventArgs e)
+		private void button2_Click(object sender, EventArgs e)
 		{
 			for (int x = 1; x < 1000; x++)
 			{
-				button2_Click(null, null);
+				breadAllSys_Click(null, null);
 				Application.DoEvents();
 			}
-		}
-
-		private void dataGridExcel_Navigate(object sender, NavigateEventArgs ne)
-		{
-
 		}
 
 		private void listView1_SelectedIndexChanged(object sender, EventArgs e)
@@ -1101,7 +1092,7 @@ namespace MainForm
 				textBoxFileName.Clear();			
 		}
 
-		private void dataGridExcel_Navigate_1(object sender, NavigateEventArgs ne)
+		private void dataGridExcel_Navigate(object sender, NavigateEventArgs ne)
 		{
 		
 		}

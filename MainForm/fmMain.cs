@@ -22,7 +22,7 @@ namespace MainForm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void tbNetAdr_TextChanged(object sender, EventArgs e)
         {
             // Any edit to the address invalidates the detected model, so GetTypeDevice probes the
             // device again before the next operation.

@@ -330,7 +330,7 @@ namespace Tests
             var flats = Get<ImportExcel.XSDImportExcel>("xsdImportExcel").eImportExcel;
             Assert.Equal(4, flats.Count);
             Assert.Same(flats, Get<DataGrid>("dataGridExcel").DataSource);
-            Press("buttonSageData");
+            Press("buttonSaveData");
             Answer(DialogResult.No);
             Get<RadioButton>("rBOneDevice").Checked = true;
             Get<TextBox>("tbNetAdr").Text = "5";
