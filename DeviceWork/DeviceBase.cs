@@ -656,7 +656,7 @@ namespace DeviceWork
             else
             {
                 // 192 is the same quality ParametrValue gets by default.
-                pv.Qualit = 192;
+                pv.Qualit = ParameterBase.TQuality.BQGood;
                 pv.Value = EmitateValue(NameP2);
             }
             return pv;
@@ -726,7 +726,7 @@ namespace DeviceWork
                 {
                     ParametrValue pv = new ParametrValue();
                     pv.Time = dti;
-                    pv.Qualit = 192;
+                    pv.Qualit = ParameterBase.TQuality.BQGood;
                     pv.Value = EmitateValue(NameP2);
                     arr.Add(pv);
                     switch (NameP3)

@@ -19,7 +19,7 @@ namespace DeviceWork
         /// <summary>
         /// Бит достоверности
         /// </summary>
-        public int Qualit = 192;
+        public int Qualit = ParameterBase.TQuality.BQGood;
     }
     /// <summary>
     /// Archive records of one kind. Arhivs starts out null.

@@ -124,7 +124,7 @@ namespace MainForm
 						for(i=0;i<b.Length;i++)
 						{
 							// For device type 102 only the first channel's status byte is used.
-							if(DevType==102&&i!=0)
+							if(DevType==ModelDevice.Dozator1&&i!=0)
 							{
 								continue;
 							}
@@ -1031,7 +1031,7 @@ namespace MainForm
 							typ=SpeedPort;
 							// Types 4, 5, 99 and 120 are driven at 19200; every other type uses
 							// 9600.
-							if(DevType==5||DevType==4||DevType==99||DevType==120)
+							if(DevType==ModelDevice.Pulsar10AN||DevType==ModelDevice.Pulsar16RM||DevType==ModelDevice.Pulsar16M_RM||DevType==ModelDevice.Pulsar24M_RM)
 							{
 								SpeedPort=19200;
 							}

@@ -177,7 +177,7 @@ namespace MainForm
                 this.bSaveCurrent.Enabled = false;
                 // Sets device type 99 before the write. The button stays disabled while the write
                 // runs and is enabled again even when the port fails to open.
-                DevType = 99;
+                DevType = ModelDevice.Pulsar16M_RM;
                 if (Pul.ComPort.Connect(rsinf))
                 {
                     Pul.ComPort.SetConfig(rsinf);
@@ -297,7 +297,7 @@ namespace MainForm
                 for (int i = 0; i < PV.Length; i++)
                 {
                     if (PV[i] == null || PVs[i].val == null) continue;
-                    if (PV[i].Qualit != 192)
+                    if (PV[i].Qualit != ParameterBase.TQuality.BQGood)
                     {
                         ReadEr = true;
                     }
@@ -394,7 +394,7 @@ namespace MainForm
                     {
                         // Only readings with quality 192 are copied into the table; other rows,
                         // and those left unread after the device stopped answering, stay empty.
-                        if (PVs[i].val != null && PVs[i].val.Qualit == 192)
+                        if (PVs[i].val != null && PVs[i].val.Qualit == ParameterBase.TQuality.BQGood)
                         {
                             dsWAdd.CurrParam[i].Value = PVs[i].val.Value.ToString();
                             read++;

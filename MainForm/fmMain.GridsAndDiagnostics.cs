@@ -26,71 +26,71 @@ namespace MainForm
 				// name; any unlisted code shows "Не определена".
 				switch (Convert.ToInt32(dsPulList.Regestrator[index].Typ))
 				{
-					case 1:									
+					case ModelDevice.Pulsar6:									
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар-6",RegistratorCols.TypeName);
 						break;
-					case 2:
+					case ModelDevice.Pulsar10:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар-10",RegistratorCols.TypeName);
 						break;
-					case 3:
+					case ModelDevice.Pulsar16:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар-16",RegistratorCols.TypeName);
 						break;
-					case 4:
+					case ModelDevice.Pulsar16RM:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"РадиоПульсар",RegistratorCols.TypeName);
 						break;
-					case 5:
+					case ModelDevice.Pulsar10AN:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар-10Н",RegistratorCols.TypeName);
 						break;
-					case 12:
+					case ModelDevice.Pulsar10M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар-10M",RegistratorCols.TypeName);
 						break;
-					case 101:
+					case ModelDevice.Pulsar16M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар-16M",RegistratorCols.TypeName);
 						break;
-					case 98:
+					case ModelDevice.Pulsar1M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Сч.Воды. Пульсар",RegistratorCols.TypeName);
 						break;
-					case 99:
+					case ModelDevice.Pulsar16M_RM:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"РадиоПульсар-M",RegistratorCols.TypeName);
 						break;
-					case 100:
+					case ModelDevice.Pulsar10NS_M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Регистратор НС",RegistratorCols.TypeName);
 						break;
-					case 102:
+					case ModelDevice.Dozator1:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Дозатор",RegistratorCols.TypeName);
 						break;
-					case 103:
+					case ModelDevice.Pulsar_Pressure:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Контр. перепада",RegistratorCols.TypeName);
 						break;
-					case 120:
+					case ModelDevice.Pulsar24M_RM:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"РадиоПульсар-24М",RegistratorCols.TypeName);
 						break;
-					case 114:
+					case ModelDevice.Pulsar2_M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар2М",RegistratorCols.TypeName);
 						break;
-					case 148:
+					case ModelDevice.PulsarACP10_M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар_АЦП10",RegistratorCols.TypeName);
 						break;
 					// Codes 114 and 154 both map to the same name.
-					case 154:
+					case ModelDevice.Pulsar2M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар2М",RegistratorCols.TypeName);
 						break;
-					case 153:
+					case ModelDevice.Pulsar4M:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар4М",RegistratorCols.TypeName);
 						break;
-                    case 145:
+                    case ModelDevice.Pulsar2GSM:
 						SetRegistratorRowValue(dsPulList.Regestrator[index],"Пульсар2GSM",RegistratorCols.TypeName);
 						break;
-                    case 166:
+                    case ModelDevice.Pulsar2M_GPRS:
                         SetRegistratorRowValue(dsPulList.Regestrator[index], "Пульсар2М_GPRS", RegistratorCols.TypeName);
                         break;
-                    case 179:
+                    case ModelDevice.Pulsar16MT2:
                         SetRegistratorRowValue(dsPulList.Regestrator[index], "Пульсар16 2тр.", RegistratorCols.TypeName);
                         break;
-                    case 180:
+                    case ModelDevice.Pulsar_GSM_4AM:
                         SetRegistratorRowValue(dsPulList.Regestrator[index], "Пульсар4GSM_AM", RegistratorCols.TypeName);
                         break;
-                    case 172:
+                    case ModelDevice.Pulsar6M:
                         SetRegistratorRowValue(dsPulList.Regestrator[index], "Пульсар6М", RegistratorCols.TypeName);
                         break;
                     default:
@@ -358,7 +358,7 @@ namespace MainForm
 			try
 			{
 				ParametrValue pv = Pul.GetCurrPar(NetAdr,"B","","","");
-				if (pv.Qualit == 192)
+				if (pv.Qualit == ParameterBase.TQuality.BQGood)
 				{
 					ReadEr = false;
 					rTest = (string)pv.Value;

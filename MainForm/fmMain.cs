@@ -39,30 +39,30 @@ namespace MainForm
             
             switch (n)
             {
-                case 1: return "Pulsar6";
-                case 2: return  "Pulsar10";
-                case 3: return  "Pulsar16";
-                case 4: return  "Pulsar16RM";
-                case 5: return  "Pulsar10Н";
-                case 12: return  "Pulsar10M";
-                case 98: return  "Pulsar1M";
-                case 99: return  "Pulsar16M_RM";
-                case 100: return  "Pulsar10_NS";
-                case 101: return  "Pulsar16M";
-                case 102: return  "Dozator1";
-                case 103: return  "Pulsar_Pressure";
-                case 112: return  "Pulsar256M";
-                case 120: return  "Pulsar24M_RM";
-                case 132: return  "Pulsar1Radio";
-                case 145: return "Pulsar2GSM";
-                case 148: return "PulsarACP10_M";
-                case 154: return "Pulsar2M";
-                case 153: return "Pulsar4M";
-                case 171: return "Pulsar24RM_KV";
-                case 166: return "Pulsar2M_GPRS";
-                case 179: return "Pulsar16MT2";
-                case 180: return "Pulsar_GSM_4AM";
-                case 172: return "Pulsar6M";
+                case ModelDevice.Pulsar6: return "Pulsar6";
+                case ModelDevice.Pulsar10: return  "Pulsar10";
+                case ModelDevice.Pulsar16: return  "Pulsar16";
+                case ModelDevice.Pulsar16RM: return  "Pulsar16RM";
+                case ModelDevice.Pulsar10AN: return  "Pulsar10Н";
+                case ModelDevice.Pulsar10M: return  "Pulsar10M";
+                case ModelDevice.Pulsar1M: return  "Pulsar1M";
+                case ModelDevice.Pulsar16M_RM: return  "Pulsar16M_RM";
+                case ModelDevice.Pulsar10NS_M: return  "Pulsar10_NS";
+                case ModelDevice.Pulsar16M: return  "Pulsar16M";
+                case ModelDevice.Dozator1: return  "Dozator1";
+                case ModelDevice.Pulsar_Pressure: return  "Pulsar_Pressure";
+                case ModelDevice.Pulsar256_M: return  "Pulsar256M";
+                case ModelDevice.Pulsar24M_RM: return  "Pulsar24M_RM";
+                case ModelDevice.Pulsar1Radio: return  "Pulsar1Radio";
+                case ModelDevice.Pulsar2GSM: return "Pulsar2GSM";
+                case ModelDevice.PulsarACP10_M: return "PulsarACP10_M";
+                case ModelDevice.Pulsar2M: return "Pulsar2M";
+                case ModelDevice.Pulsar4M: return "Pulsar4M";
+                case ModelDevice.Pulsar24RM_KV: return "Pulsar24RM_KV";
+                case ModelDevice.Pulsar2M_GPRS: return "Pulsar2M_GPRS";
+                case ModelDevice.Pulsar16MT2: return "Pulsar16MT2";
+                case ModelDevice.Pulsar_GSM_4AM: return "Pulsar_GSM_4AM";
+                case ModelDevice.Pulsar6M: return "Pulsar6M";
                 // Unknown codes, including -1 for an undetected device, map to "Не определён".
                 // That name then matches no entry in the structure tables.
                 default: return  "Не определён";                
@@ -232,7 +232,7 @@ namespace MainForm
                         // The extra-parameters tab is shown only for types 99, 4 and 171. The loop
                         // makes sure the page is added at most once, and for other types the page
                         // is removed.
-                        if (DevType == 99 || DevType == 4 || DevType == 171)//  основные вторичники 
+                        if (DevType == ModelDevice.Pulsar16M_RM || DevType == ModelDevice.Pulsar16RM || DevType == ModelDevice.Pulsar24RM_KV)//  основные вторичники 
                         {
                             for (i = 0; i < tbProperty.TabPages.Count; i++)
                             {
@@ -325,12 +325,12 @@ namespace MainForm
                     AddInfo("Определение типа прибора");
                     Pul = new PulsarWork.Pulsar();
                     InitPulsar();
-                    Pul.Model = 2;
+                    Pul.Model = ModelDevice.Pulsar10;
                     // The model is read as parameter "T" from the device at the padded address; a
                     // reply with quality 192 is the only case taken as a valid answer, and its
                     // value becomes DevType.
                     v = Pul.GetCurrPar(NetAdr, "T", "", "", "");
-                    if (v.Qualit == 192)
+                    if (v.Qualit == ParameterBase.TQuality.BQGood)
                     {
                         DevType = (int)v.Value;
                     }
@@ -349,9 +349,9 @@ namespace MainForm
                         // The short pause after reconfiguring the port comes before the retry is
                         // sent.
                         System.Threading.Thread.Sleep(50);
-                        Pul.Model = 2;
+                        Pul.Model = ModelDevice.Pulsar10;
                         v = Pul.GetCurrPar(NetAdr, "T", "", "", "");
-                        if (v.Qualit == 192)
+                        if (v.Qualit == ParameterBase.TQuality.BQGood)
                             DevType = (int)v.Value;
                         else
                             DevType = -1;
@@ -401,9 +401,9 @@ namespace MainForm
                 AsincRlt r = new AsincRlt();
                 // The totals are zeroed only when the model is not 120. The system write and the
                 // check that follows are skipped only when that reset failed on a non-120 model.
-                if (Pul.Model != 120)
+                if (Pul.Model != ModelDevice.Pulsar24M_RM)
                     ResetCurrAll(r);
-                if (!(ReadEr && Pul.Model != 120))
+                if (!(ReadEr && Pul.Model != ModelDevice.Pulsar24M_RM))
                 {
                     AsincRlt res= new AsincRlt();
                     WriteSys(res);
@@ -412,7 +412,7 @@ namespace MainForm
                         // After the system write, parameter "P" is written with no value. ReadEr
                         // records whether the device accepted it.
                         ParametrValue p = Pul.NewCurrPar(NetAdr, "P", "", "", "", null);
-                        if (p.Qualit == 192)
+                        if (p.Qualit == ParameterBase.TQuality.BQGood)
                         {
                             ReadEr = false;
                         }
@@ -559,7 +559,7 @@ namespace MainForm
                         // Results for parameter "B" never set the row comment or ReadEr.
                         if (dsWAdd.CurrParam[i].Name != "B")
                         {
-                            if (r[i].Qualit == 192)
+                            if (r[i].Qualit == ParameterBase.TQuality.BQGood)
                             {
                                 if (rBOneDevice.Checked)
                                     dsWAdd.CurrParam[i].CommentEr = "Записано";
@@ -662,7 +662,7 @@ namespace MainForm
                     {
                         if (dsSys.CurrParam[i].Name != "B")
                         {
-                            if (r[i].Qualit == 192)
+                            if (r[i].Qualit == ParameterBase.TQuality.BQGood)
                             {
                                 if (rBOneDevice.Checked)
                                     dsSys.CurrParam[i].CommentEr = "Записано";
@@ -907,7 +907,7 @@ namespace MainForm
                 {
                     if (r[i] != null && PVs [i].val != null)
                     {
-                        if (r[i].Qualit == 192) 
+                        if (r[i].Qualit == ParameterBase.TQuality.BQGood) 
                         {
                             dsCurr2.CurrParam[i].CommentEr = "Записано";
                         }
@@ -958,7 +958,7 @@ namespace MainForm
                     // "Нет связи".
                     if (PVs[i].val != null)
                     {
-                        if (PVs[i].val.Qualit == 192)
+                        if (PVs[i].val.Qualit == ParameterBase.TQuality.BQGood)
                         {
                             // Doubles are shown with two decimals in the current culture, for
                             // example 12.5 as "12.50". Other types use Convert.ToString.

@@ -139,12 +139,12 @@ namespace PulsarWork
             {
                 case "I":
                     pv = Exchange(NameP1, CommandPulsar.GetAdress, new byte[0], out answer, out adr);
-                    if (pv.Qualit == 192)
+                    if (pv.Qualit == ParameterBase.TQuality.BQGood)
                         pv.Value = adr;
                     break;
                 case "T":
                     pv = Exchange(NameP1, CommandPulsar.Version, new byte[0], out answer, out adr);
-                    if (pv.Qualit == 192)
+                    if (pv.Qualit == ParameterBase.TQuality.BQGood)
                     {
                         if (answer.Length > 0)
                             pv.Value = (int)answer[0];
@@ -154,12 +154,12 @@ namespace PulsarWork
                     break;
                 case "S":
                     pv = Exchange(NameP1, CommandPulsar.TestDiod, new byte[0], out answer, out adr);
-                    if (pv.Qualit == 192)
+                    if (pv.Qualit == ParameterBase.TQuality.BQGood)
                         pv.Value = answer;
                     break;
                 default:
                     pv = Exchange(NameP1, CommandPulsar.ReadData, Encoding.ASCII.GetBytes(NameP2), out answer, out adr);
-                    if (pv.Qualit == 192)
+                    if (pv.Qualit == ParameterBase.TQuality.BQGood)
                     {
                         string s = Encoding.ASCII.GetString(answer);
                         double d;
@@ -183,7 +183,7 @@ namespace PulsarWork
             string adr;
             byte[] data = Encoding.ASCII.GetBytes(NameP2 + "=" + Convert.ToString(NewValue));
             ParametrValue pv = Exchange(NameP1, CommandPulsar.WriteData, data, out answer, out adr);
-            if (pv.Qualit == 192 && Convert.ToBase64String(answer) != Convert.ToBase64String(data))
+            if (pv.Qualit == ParameterBase.TQuality.BQGood && Convert.ToBase64String(answer) != Convert.ToBase64String(data))
                 pv.Qualit = 4;
             return pv;
         }

@@ -92,7 +92,7 @@ namespace PulsarWork
             byte[] answer;
             string adr;
             ParametrValue pv = Exchange(NameP1, com, data, out answer, out adr);
-            if (pv.Qualit != 192)
+            if (pv.Qualit != ParameterBase.TQuality.BQGood)
                 return pv;
             try
             {
@@ -184,7 +184,7 @@ namespace PulsarWork
             byte[] answer;
             string adr;
             ParametrValue pv = Exchange(NameP1, com, data, out answer, out adr);
-            if (pv.Qualit == 192 && Convert.ToBase64String(answer) != Convert.ToBase64String(echo))
+            if (pv.Qualit == ParameterBase.TQuality.BQGood && Convert.ToBase64String(answer) != Convert.ToBase64String(echo))
                 pv.Qualit = 4;
             return pv;
         }
