@@ -493,7 +493,7 @@ namespace DeviceWork
                     ParametrValue npv = new ParametrValue();
                     npv.Time = DateTime.Now;
                     npv.Qualit = 4;
-                    pva.vals = (Object)npv;
+                    pva.vals = npv;
                     continue;
                 }
             }
@@ -564,23 +564,19 @@ namespace DeviceWork
                 case "T1":
                 case "T2":
                     // Uniform in [Tmin, Tmax), that is 10..80.
-                    double vt = Tmin + r.NextDouble() * (Tmax - Tmin);
-                    return vt;
+                    return Tmin + r.NextDouble() * (Tmax - Tmin);
                 case "V1":
                 case "V2":
                     // Uniform in [Vmin, Vmax), that is 0..100.
-                    double v = Vmin + r.NextDouble() * (Vmax - Vmin);
-                    return v;
+                    return Vmin + r.NextDouble() * (Vmax - Vmin);
                 case "P1":
                 case "P2":
                     // Uniform in [Pmin, Pmax), that is 100..150.
-                    double vp = Pmin + r.NextDouble() * (Pmax - Pmin);
-                    return vp;
+                    return Pmin + r.NextDouble() * (Pmax - Pmin);
                 case "D":
                     return DateTime.Now;
                 case "N":
-                    string sn = "serial33";
-                    return sn;
+                    return "serial33";
                 default:
                     return 0;
             }

@@ -42,7 +42,7 @@ namespace Logging
         object locker = new object();
         ulong maxLogLinesLength = 80000000;
         ulong logLinesCount = 0;
-        ulong countCheckSize = 50000;
+        ulong countCheckSize = countToCheckSize;
 
         public Log()
         {
@@ -57,14 +57,6 @@ namespace Logging
 
         public Log(uint prefix)
         {
-            _filename = Environment.CurrentDirectory + "\\" + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString().Replace('/', '.') + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second + ".pid" + Process.GetCurrentProcess().Id + ".txt";
-            logEnabled = true;
-            // Field initializers have already run, so reassigning locker here is safe only because
-            // no other thread can hold a reference to this instance yet.
-            locker = new object();
-            maxLogLinesLength = 80000000;
-            logLinesCount = 0;
-            countCheckSize = countToCheckSize;
             // The numeric prefix goes before the process name, so two Log instances started in the
             // same second by one process still get different file names.
             _filename = Environment.CurrentDirectory + "\\" + prefix + Process.GetCurrentProcess().ProcessName + DateTime.Now.ToShortDateString().Replace('/', '.') + "." + DateTime.Now.Hour + "." + DateTime.Now.Minute + "." + DateTime.Now.Second + ".pid" + Process.GetCurrentProcess().Id + ".txt";

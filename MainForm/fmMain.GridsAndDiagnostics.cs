@@ -612,7 +612,7 @@ namespace MainForm
 				}
 			}
 			else
-				s1 = (string)s;
+				s1 = s;
 			return "<font face=\"" + face + "\" size=\"" + font_sz + "\" color=\"" + cl +"\">" + s1 +"</font>";
 		}
 		string align(string s,Align alg)

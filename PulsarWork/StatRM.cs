@@ -88,8 +88,7 @@ namespace PulsarWork
             int Rf = ((ByteStruct[8] >> 4) & 0x0F) * 250;
             int Tf = (ByteStruct[8] & 0x0F) * 250;
             // Byte 12 is printed as a battery percentage exactly as stored, with no range check.
-            String Mess = strt + " ф=" + Rf + "/" + Tf + " бат.=" + ByteStruct[12] + "%";
-            return Mess;
+            return strt + " ф=" + Rf + "/" + Tf + " бат.=" + ByteStruct[12] + "%";
         }
         /// <summary>
         /// канал в модуль

@@ -516,8 +516,7 @@ namespace SerialTepl{
                     rsInfo = (RS232Info)ConfigInfo;
                     // Parity goes through the bool view, so Odd, Mark and Space are configured as
                     // None. Data bits come from DataBits, not GSMInfo.DataBit.
-                    bool bret = SetPort(rsInfo.Speed,rsInfo.Parity,rsInfo.StopBit,rsInfo.DataBits);
-                    return bret;
+                    return SetPort(rsInfo.Speed,rsInfo.Parity,rsInfo.StopBit,rsInfo.DataBits);
                 }else{
                     return false;
                 }
