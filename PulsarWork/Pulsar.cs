@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Text;
 using DeviceWork;
+using SerialTepl;
 
 namespace PulsarWork
 {
@@ -89,21 +90,21 @@ namespace PulsarWork
         public override int FindE(string sbIn, string sbOut)
         {
             if (sbOut.Length < 6 || sbOut.Length < sbOut[5])
-                return 1;
+                return ErrorFindEnd.NoEnd;
             int l = sbOut[5];
             if (l < 10 || sbIn.Length < 10)
-                return 2;
+                return ErrorFindEnd.CrcError;
             byte[] bs = new byte[l];
             for (int i = 0; i < l; i++)
                 bs[i] = (byte)sbOut[i];
             ushort crc = Crc(bs, l - 2);
             if (bs[l - 2] != (byte)crc || bs[l - 1] != (byte)(crc >> 8))
-                return 2;
+                return ErrorFindEnd.CrcError;
             if (sbOut.Substring(l - 4, 2) != sbIn.Substring(sbIn.Length - 4, 2))
-                return 2;
+                return ErrorFindEnd.CrcError;
             if (sbIn.Substring(0, 4) != "\0\0\0\0" && sbOut.Substring(0, 4) != sbIn.Substring(0, 4))
-                return 2;
-            return 0;
+                return ErrorFindEnd.CrcError;
+            return ErrorFindEnd.NoError;
         }
 
         #endregion

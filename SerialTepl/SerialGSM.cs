@@ -53,7 +53,7 @@ namespace SerialTepl{
         /// </summary>
         private const byte BEnd = 13; 
 
-        private FindEnd FindEndDevaice;
+        private FindEnd FindEndDevice;
 
         #endregion
         /// <summary>
@@ -368,7 +368,7 @@ namespace SerialTepl{
             // is needed: request "ATZ\r" with reply "ATZ\r0\r" gives 0. Otherwise the first CR
             // completes the reply, so "0\r" gives 0. A reply whose first byte is CR is never
             // accepted.
-            if (sbOut.Length == 0) return 1;
+            if (sbOut.Length == 0) return ErrorFindEnd.NoEnd;
             byte[] bytes =Encoding.ASCII.GetBytes(sbOut);
             ArrayList arrPorts = new ArrayList(bytes);
             int ind = arrPorts.IndexOf(BEnd,0);
@@ -380,19 +380,19 @@ namespace SerialTepl{
                     ind = arrPorts.IndexOf(BEnd,ind+1);
                     if (ind >0)
                     {
-                        return 0;
+                        return ErrorFindEnd.NoError;
                     }else
                     {
-                        return 1;
+                        return ErrorFindEnd.NoEnd;
                     }
                 }else
                 {
-                    return 0;
+                    return ErrorFindEnd.NoError;
                 }
             }
             else
             {
-                return 1;
+                return ErrorFindEnd.NoEnd;
             }
 
         }
@@ -411,7 +411,7 @@ namespace SerialTepl{
                     // The caller's checker and repeat count are restored afterwards, also when
                     // dialing throws.
                     fGSMConnecting = true;
-                    FindEndDevaice = FindE;
+                    FindEndDevice = FindE;
                     int irep = MaxRepeat;
                     MaxRepeat=1;
                     FindE = new FindEnd(FindEndGSM);
@@ -421,7 +421,7 @@ namespace SerialTepl{
                     }catch{
                         GSMConnect=false;
                     }
-                    FindE = FindEndDevaice;
+                    FindE = FindEndDevice;
                     MaxRepeat=irep;
                     fGSMConnecting = false;
                 }
@@ -449,7 +449,7 @@ namespace SerialTepl{
             byte[] bcomm;
             if (GSMConnect)
             {
-                FindEndDevaice = FindE;
+                FindEndDevice = FindE;
                 // MaxRepeat is not lowered here, so each command may be repeated up to the device
                 // count.
                 int irep = MaxRepeat;
@@ -491,7 +491,7 @@ namespace SerialTepl{
                 {
                 }
 
-                FindE = FindEndDevaice;
+                FindE = FindEndDevice;
                 MaxRepeat=irep;
                 GSMConnect = false;
             }

@@ -141,7 +141,7 @@ namespace SerialTepl
 								// A FindE result of 0 means the reply is complete and valid; any
 								// other value keeps polling until AfteTime has passed since the
 								// write.
-								fTransOK = lres == 0;
+								fTransOK = lres == ErrorFindEnd.NoError;
 
 							}
 							catch (IOException)

@@ -138,7 +138,7 @@ namespace SerialTepl
 						case 0x002C:
 							if(Out.Length == 9)
 							{
-								return 0;
+								return ErrorFindEnd.NoError;
 							}
 							break;
 						case 0x0010:
@@ -149,17 +149,17 @@ namespace SerialTepl
 								// For these commands the reply must carry "OK" in bytes 1 and 2.
 								if(Out[1] == (byte)'O' && Out[2] == (byte)'K')
 								{
-									return 0;
+									return ErrorFindEnd.NoError;
 								}
 							}
 							break;
 					}
 				}
-				return 1;
+				return ErrorFindEnd.NoEnd;
 			}
 			catch
 			{
-				return 1;
+				return ErrorFindEnd.NoEnd;
 			}
 		}
 		public override bool SetConfig(object ConfigInfo)

@@ -277,7 +277,7 @@ public override byte[] SendArray(byte[] OutBytes)
                         ret = FindE(StrInBytes1, ast);
                          // Waiting stops on 0 or 2. Otherwise reading continues until AfteTime ms
                          // have passed since the write.
-                         FindOK = ((ret==0)|(ret==2));
+                         FindOK = ((ret==ErrorFindEnd.NoError)|(ret==ErrorFindEnd.CrcError));
                     } while (!(FindOK | (Tims.TotalMilliseconds>=AfteTime)));
                     if (ast.Length>0)
                     {
