@@ -66,8 +66,7 @@ namespace SerialTepl{
             byte[] SendBytes =Encoding.ASCII.GetBytes(com) ;
             ArrayList arrPorts = new ArrayList(SendBytes);
             arrPorts.Add(BEnd);
-            SendBytes= (byte[])arrPorts.ToArray(typeof(Byte));
-            return SendBytes;
+            return (byte[])arrPorts.ToArray(typeof(Byte));
         }
         /// <summary>
         /// Получить string из массива байт
@@ -91,7 +90,6 @@ namespace SerialTepl{
 
                 }
             }
-            byte[] InBytes = (byte[])arrPorts.ToArray(typeof(Byte));
             return Encoding.ASCII.GetString(combyte,indst,ind-indst) ;
         }
         /// <summary>
@@ -286,9 +284,8 @@ namespace SerialTepl{
 
 
                                 }
-                                catch (Exception e)
+                                catch (Exception)
                                 {
-                                    string StrError = e.Message;
                                 }
                                 i = 5;
                             }

@@ -56,9 +56,8 @@ namespace SerialTepl
 				_netwstr.EndWrite(acksend);
 				ResetEventSend.Set();
 			}
-			catch(System.Exception er)
+			catch(System.Exception)
 			{
-				string s = er.Message;
 			}
 		}
 		public override byte[] SendArray(byte[] OutBytes)
@@ -160,7 +159,6 @@ namespace SerialTepl
 							}
 							catch (Exception ex)
 							{
-								string strMessage = ex.Message;
 								Logger.AddMessage(ex);
 								return null;
 							}
@@ -204,9 +202,8 @@ namespace SerialTepl
 					return null;
 				}
 
-				catch(Exception er)
+				catch(Exception)
 				{
-					string s = er.Message;
 					fConnect = false;
 					_netwstr.Close();
 					// Here an empty array is returned, not null, so callers that only test for

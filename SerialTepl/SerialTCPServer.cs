@@ -46,9 +46,8 @@ namespace SerialTepl
 					catch{}
 					return fConnect;
 				}
-				catch(Exception er)
+				catch(Exception)
 				{
-					string s = er.Message;
 					fConnect = false;
 					return false;
 				}

@@ -157,10 +157,9 @@ namespace SerialTepl{
         /// </summary>
         public bool GetConfigPort(ref int speed,ref bool oddControl,ref string StopBit,ref int DataBit)
         {
-            bool ret = false;
             SerialStream.DCB serialSettings = new SerialStream.DCB();
-            if (!Connected)return ret;
-            bool tre = Port.GetPortSettings(ref serialSettings);
+            if (!Connected)return false;
+            Port.GetPortSettings(ref serialSettings);
             speed = (int)serialSettings.BaudRate;
             oddControl = serialSettings.Parity == 1;
             // DCB stop-bit codes 0, 1 and 2 become "1", "1.5" and "2"; any other code becomes "0".
@@ -205,7 +204,7 @@ public override byte[] SendArray(byte[] OutBytes)
         {
             int ret = 0;
             string ast ="";
-            string StrInBytes1 = "";
+            string StrOutBytes = "";
             int bt=0;
             bool FindOK=false;
             int ShetCount=0;
@@ -216,7 +215,7 @@ public override byte[] SendArray(byte[] OutBytes)
             // strings.
             for (int i=0;i<OutBytes.Length ;i++)
             {
-                StrInBytes1 = StrInBytes1 + Convert.ToChar(OutBytes[i]);
+                StrOutBytes = StrOutBytes + Convert.ToChar(OutBytes[i]);
             }
             if (Connected)
             {
@@ -274,7 +273,7 @@ public override byte[] SendArray(byte[] OutBytes)
                             ast = ast + Convert.ToChar(bt);
 
                         } while ((!(bt<0 | (ast.Length) >MaxByteIn)));
-                        ret = FindE(StrInBytes1, ast);
+                        ret = FindE(StrOutBytes, ast);
                          // Waiting stops on 0 or 2. Otherwise reading continues until AfteTime ms
                          // have passed since the write.
                          FindOK = ((ret==ErrorFindEnd.NoError)|(ret==ErrorFindEnd.CrcError));
@@ -301,18 +300,18 @@ public override byte[] SendArray(byte[] OutBytes)
                         InfoGetBytes(InBus);
                     }
                     
-                } while ((!((ret==0)|(ShetCount >=MaxRepeat) )));
+                } while ((!((ret==ErrorFindEnd.NoError)|(ShetCount >=MaxRepeat) )));
             }
             // When the port is not connected the loops are skipped with ret still 0, so an empty
             // array is returned rather than null.
-            if (ret == 0)
+            if (ret == ErrorFindEnd.NoError)
             {
                 byte[] InBytes = new byte[ast.Length];
                 for (int i=0; i<ast.Length;i++)
                 {
                     // The cast keeps the low 8 bits, which is exact because every char came from a
                     // byte.
-                    InBytes[i] = (byte)Convert.ToChar(ast[i]);
+                    InBytes[i] = (byte)ast[i];
                 }
                 return InBytes;
             }else{
