@@ -96,9 +96,7 @@ namespace SerialTepl
 				for(int i = 10; i < str.Length; i++)
 					str[i] = (byte)System.Environment.MachineName[i - 10];
 				tcpClient.MaxRepeat = 1;
-				int oldAfterTime = tcpClient.AfteTime;
-				// The first command may take up to 5000 ms to answer; the old value is saved but
-				// not put back.
+				// The first command may take up to 5000 ms to answer; the time is not put back.
 				tcpClient.AfteTime = 5000;
 				str = tcpClient.SendArray(str);
 				if(str == null)

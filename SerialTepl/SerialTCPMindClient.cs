@@ -62,24 +62,24 @@ namespace SerialTepl
 				//IPs
 				//norm
 				string mip = mindInfo.IP.ToString();
-				string[] bMac_l1 = mip.Split('.');
-				message[11] = Convert.ToByte(bMac_l1[0]); // ~ c0 - ip1
-				message[12] = Convert.ToByte(bMac_l1[1]); // ~ a8 - ip2
-				message[13] = Convert.ToByte(bMac_l1[2]); // ~ 00 - ip3
-				message[14] = Convert.ToByte(bMac_l1[3]); // ~ 00 - ip4
+				string[] bIp = mip.Split('.');
+				message[11] = Convert.ToByte(bIp[0]); // ~ c0 - ip1
+				message[12] = Convert.ToByte(bIp[1]); // ~ a8 - ip2
+				message[13] = Convert.ToByte(bIp[2]); // ~ 00 - ip3
+				message[14] = Convert.ToByte(bIp[3]); // ~ 00 - ip4
 				string mnetm = mindInfo.NetMask.ToString();
-				string[] bMac_l2 = mnetm.Split('.');
-				message[15] = Convert.ToByte(bMac_l2[0]); // ~ c0 - nm1
-				message[16] = Convert.ToByte(bMac_l2[1]); // ~ a8 - nm2 fl_dhcp|ip_origin
-				message[17] = Convert.ToByte(bMac_l2[2]); // ~ ff - nm3
-				message[18] = Convert.ToByte(bMac_l2[3]); // ~ e6 - nm4 
+				string[] bNetMask = mnetm.Split('.');
+				message[15] = Convert.ToByte(bNetMask[0]); // ~ c0 - nm1
+				message[16] = Convert.ToByte(bNetMask[1]); // ~ a8 - nm2 fl_dhcp|ip_origin
+				message[17] = Convert.ToByte(bNetMask[2]); // ~ ff - nm3
+				message[18] = Convert.ToByte(bNetMask[3]); // ~ e6 - nm4 
 
 				string mgate = mindInfo.Gateway.ToString();
-				string[] bMac_l3 = mgate.Split('.');
-				message[19] = Convert.ToByte(bMac_l3[0]); // ~ 04 - gt1
-				message[20] = Convert.ToByte(bMac_l3[1]); // ~ 05 - gt2
-				message[21] = Convert.ToByte(bMac_l3[2]); // ~ 02 - gt3
-				message[22] = Convert.ToByte(bMac_l3[3]); // ~ 09 - gt4 
+				string[] bGateway = mgate.Split('.');
+				message[19] = Convert.ToByte(bGateway[0]); // ~ 04 - gt1
+				message[20] = Convert.ToByte(bGateway[1]); // ~ 05 - gt2
+				message[21] = Convert.ToByte(bGateway[2]); // ~ 02 - gt3
+				message[22] = Convert.ToByte(bGateway[3]); // ~ 09 - gt4 
 
 				//Peer-to-peer auto modes [tcp_cli|tcp_srv|udp]
 				message[23] =  5; // ~ 00
@@ -96,18 +96,18 @@ namespace SerialTepl
 					}
 				}
 
-				string[] bMac_l4 = mlip.Split('.');
-				message[25] = Convert.ToByte(bMac_l4[0]); // ~ 00 - lip1
-				message[26] = Convert.ToByte(bMac_l4[1]); // ~ 00 - lip2
-				message[27] = Convert.ToByte(bMac_l4[2]); // ~ 00 - lip3
-				message[28] = Convert.ToByte(bMac_l4[3]); // ~ 00 - lip4
+				string[] bLocalIp = mlip.Split('.');
+				message[25] = Convert.ToByte(bLocalIp[0]); // ~ 00 - lip1
+				message[26] = Convert.ToByte(bLocalIp[1]); // ~ 00 - lip2
+				message[27] = Convert.ToByte(bLocalIp[2]); // ~ 00 - lip3
+				message[28] = Convert.ToByte(bLocalIp[3]); // ~ 00 - lip4
 
 				//Suppose the port is random remote  in the next time.
 				message[29] =  19; // ~ 00
 				message[30] =  137; // ~ 00 
 
 				//Baudrate*
-				byte baudrate = (byte)244;
+				byte baudrate = 244;
 
 				switch (Speed) 
 				{
@@ -378,7 +378,7 @@ namespace SerialTepl
 										b_result[i] = resultbuffer[i];
 									}
 									string s_result = System.Text.Encoding.ASCII.GetString(b_result);
-									int index_result = s_result.IndexOf(System.Text.Encoding.ASCII.GetString(System.Text.Encoding.ASCII.GetBytes(TRANSIT_OK)));
+									int index_result = s_result.IndexOf(TRANSIT_OK);
 									if(index_result >= 0)
 									{
 										fResult = true;
@@ -425,7 +425,7 @@ namespace SerialTepl
 											b_result[i] = resultbuffer[i];
 										}
 										string s_result = System.Text.Encoding.ASCII.GetString(b_result);
-										int index_result = s_result.IndexOf(System.Text.Encoding.ASCII.GetString(System.Text.Encoding.ASCII.GetBytes(TRANSIT_OK)));
+										int index_result = s_result.IndexOf(TRANSIT_OK);
 										if(index_result >= 0)
 										{
 											fResult = true;
