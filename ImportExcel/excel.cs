@@ -197,11 +197,11 @@ namespace ImportExcel
 
     /// <summary>
     /// Reads apartment records from every sheet of a workbook through Excel Interop. The collected
-    /// records are kept in List and exposed through ListRegistrtors.
+    /// records are kept in List and exposed through ListRegistrators.
     /// </summary>
     public class ImportExcel
     {
-        public const string FIENDWORD = "этаж";
+        public const string FINDWORD = "этаж";
 
         Excel.Application fXL;
         Excel.Workbook fXLWorkbook = null;
@@ -353,9 +353,7 @@ namespace ImportExcel
                 if (fXLWorksheet == null)
                     throw new Exception();
 
-                object result = fXLWorksheet.get_Range(Addr, Type.Missing).Value2;
-
-                return result;
+                return fXLWorksheet.get_Range(Addr, Type.Missing).Value2;
             }
             catch (Exception)
             {
@@ -434,7 +432,7 @@ namespace ImportExcel
         }
 
         /// <summary>
-        /// Reads one sheet, starting from the first cell that matches FIENDWORD. If that cell is
+        /// Reads one sheet, starting from the first cell that matches FINDWORD. If that cell is
         /// $B$3, the name, floor and apartment-number cells are $C$4, $D$4 and $E$4. The four
         /// reading and meter cells are $F$4 to $I$4. Each pass of the loop moves every address one
         /// row down. Returns false if the sheet can't be selected or has no such cell.
@@ -449,7 +447,7 @@ namespace ImportExcel
                 if (!SetWorkSheet(Worksheet))
                     throw new Exception();
 
-                object sAddress = Find(FIENDWORD);
+                object sAddress = Find(FINDWORD);
 
                 if (sAddress == null)
                     throw new Exception();
@@ -562,7 +560,7 @@ namespace ImportExcel
                 return false;
             }
         }
-        public System.Collections.ArrayList ListRegistrtors
+        public System.Collections.ArrayList ListRegistrators
         {
             get { return List; }
         }

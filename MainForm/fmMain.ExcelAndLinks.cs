@@ -132,9 +132,9 @@ namespace MainForm
 				object o = null;
 				// Null entries in the parsed list are skipped; every other entry is appended, so
 				// opening the same file twice duplicates its rows.
-				for (int i=0; i<excel.ListRegistrtors.Count; i++)
+				for (int i=0; i<excel.ListRegistrators.Count; i++)
 				{
-					o = excel.ListRegistrtors [i];
+					o = excel.ListRegistrators [i];
 					if (o != null) 
 					{
 						Item reg = (Item) o;

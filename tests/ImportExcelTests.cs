@@ -12,7 +12,7 @@ namespace Tests
             var import = new ImportExcel.ImportExcel();
             Assert.True(import.Open("data/flats.csv"));
             Assert.True(import.Parse());
-            var items = import.ListRegistrtors.Cast<Item>().ToList();
+            var items = import.ListRegistrators.Cast<Item>().ToList();
             Assert.Equal(new[] { "Иванов", "Петров", "Кузнецов", "Смирнов" }, items.Select(i => i.Name));
             Assert.Equal(new[] { "00000005", "00000005", "00000005", "00000006" }, items.Select(i => i.Floor));
             Assert.Equal(new[] { "0", "1", "3", "0" }, items.Select(i => i.Flat));
@@ -26,7 +26,7 @@ namespace Tests
             var import = new ImportExcel.ImportExcel("data/nofloor.csv");
             Assert.True(import.Opened);
             Assert.False(import.Parse());
-            Assert.Empty(import.ListRegistrtors);
+            Assert.Empty(import.ListRegistrators);
         }
 
         [Fact]
