@@ -24,7 +24,6 @@ namespace MainForm
 		{
 			try
 			{
-				PVs=null;
 				PVs=new ParamVal[dsCurr2.CurrParam.Count];
 				int i;
 				for (i=0;i<dsCurr2.CurrParam.Count;i++)
@@ -187,7 +186,7 @@ namespace MainForm
 					if(DevType<0)
 					{
 						GetTypeDevice();
-						PrepeaGridDev();
+						PrepareGridDev();
 					}
 					ReadCurrent();
 					Pul.ComPort.Close();
@@ -217,7 +216,7 @@ namespace MainForm
 		{
 			if(fAdmin==true)
 			{
-				StopAllNa();
+				StopAll();
 				StopDiagnostics();
 			}
 			Conf.Config[0].NetAdr=NetAdr;
@@ -381,7 +380,7 @@ namespace MainForm
 						tbNetAdr.Text=(string)pair.Value;
 						
 						GetTypeDevice();
-						PrepeaGridDev();
+						PrepareGridDev();
 					}
 					else
 					{
@@ -409,7 +408,7 @@ namespace MainForm
 						{
 							tbNetAdr.Text=(string)pair.Value;
 							GetTypeDevice();
-							PrepeaGridDev();
+							PrepareGridDev();
 						}
 						else 
 						{
@@ -489,7 +488,7 @@ namespace MainForm
 					if(DevType<0)
 					{
 						GetTypeDevice();
-						PrepeaGridDev();
+						PrepareGridDev();
 					}
 					ReadSystem();
 					if(dsSys.CurrParam.Count==0)
@@ -577,7 +576,7 @@ namespace MainForm
 			if(rBManyDevice.Checked==true)
 			{
 				LoadRegList();
-				PrepeaGridDev();
+				PrepareGridDev();
 				
 				bResetCurrent.Enabled=true;
 				bWrAllSys.Enabled=true;
@@ -858,13 +857,13 @@ namespace MainForm
 		private void bStop_Click(object sender, System.EventArgs e)
 		{
 					
-			StopAllNa();
+			StopAll();
 		}
 
 		/// <summary>
 		/// Only sets the stop flag; the worker checks it after each device.
 		/// </summary>
-		private void StopAllNa()
+		private void StopAll()
 		{
 			try
 			{
@@ -888,7 +887,7 @@ namespace MainForm
 			{
 				if(this.IsHandleCreated==false)
 				{
-					StopAllNa();
+					StopAll();
 					return;
 				}
 				else if(this.InvokeRequired==true)

@@ -371,7 +371,6 @@ namespace MainForm
                 Pul.ComPort.BefoTime = BeforeTime;
                 try
                 {
-                    PVs = null;
                     PVs = new ParamVal[dsWAdd.CurrParam.Count];
                     string sv="";
                     for (int i=0;i<dsWAdd.CurrParam.Count;i++)

@@ -413,9 +413,9 @@ namespace MainForm
 		/// Fired before a row is deleted. Rows from this row's nn onward are renumbered starting at
 		/// that nn, and the title uses Rows.Count - 1 because the row is still in the table.
 		/// </summary>
-		private void OnRowDelet(object sender, dsPul.RegestratorRowChangeEvent e)
+		private void OnRowDelete(object sender, dsPul.RegestratorRowChangeEvent e)
 		{
-			NumbrList((int)e.Row.nn, (int)e.Row.nn);
+			NumberList((int)e.Row.nn, (int)e.Row.nn);
 			gBManyDevice.Text = "Группа приборов , всего "+(dsPulList.Regestrator.Rows.Count-1).ToString()+"   ";
 
 		}
@@ -431,7 +431,7 @@ namespace MainForm
 		/// flag blocks re-entry when the nn assignments raise RowChanged again, and a negative
 		/// startindex does nothing.
 		/// </summary>
-		private void NumbrList(int startindex, int startn)
+		private void NumberList(int startindex, int startn)
 		{
 			if (fnumers || startindex < 0) return;
 			fnumers = true;
@@ -442,7 +442,7 @@ namespace MainForm
 	
 
 		int BeginAdr=0,EndAdr=0;
-		Thread m_RunDiagnistic;
+		Thread m_RunDiagnostic;
 
 		Thread ThGroup;
 		ThreadStart ThsGroup;
@@ -464,7 +464,7 @@ namespace MainForm
 			// designer code do not trigger renumbering.
 			dsPulList.Regestrator.RegestratorRowChanged+=new dsPul.RegestratorRowChangeEventHandler(OnRowChanged);
 
-			this.dsPulList.Regestrator.RegestratorRowDeleting += new dsPul.RegestratorRowChangeEventHandler(this.OnRowDelet);
+			this.dsPulList.Regestrator.RegestratorRowDeleting += new dsPul.RegestratorRowChangeEventHandler(this.OnRowDelete);
 
 			//Колонки грида таблицы "Текущие параметры"
 			this.dGСurrent.TableStyles[0].GridColumnStyles[4].WidthChanged += new EventHandler(dGСurrent_Changed);

@@ -394,7 +394,7 @@ namespace MainForm
 				}
 				else
 				{
-					StopAllNa();
+					StopAll();
 					StopDiagnostics();
 				}
 			}
@@ -775,12 +775,12 @@ namespace MainForm
 			fStop = false;
 			try
 			{
-				if (m_RunDiagnistic != null)
+				if (m_RunDiagnostic != null)
 				{
 
 					// A second press while the worker is running or sleeping acts as Stop; fStop
 					// then makes the method return instead of starting a new thread.
-					if(m_RunDiagnistic.ThreadState == System.Threading.ThreadState.Running || m_RunDiagnistic.ThreadState == ThreadState.WaitSleepJoin)
+					if(m_RunDiagnostic.ThreadState == System.Threading.ThreadState.Running || m_RunDiagnostic.ThreadState == ThreadState.WaitSleepJoin)
 					{
 						fStop = true;
 						StopDiagnostics();
@@ -815,9 +815,9 @@ namespace MainForm
 				panel1.Visible = false;
 				buttonStartDiagnostics.Text = "Стоп";
 				
-				m_RunDiagnistic = new Thread(new ThreadStart(RunDiagnostic));
-				m_RunDiagnistic.Priority = ThreadPriority.BelowNormal;
-				m_RunDiagnistic.Start();
+				m_RunDiagnostic = new Thread(new ThreadStart(RunDiagnostic));
+				m_RunDiagnostic.Priority = ThreadPriority.BelowNormal;
+				m_RunDiagnostic.Start();
 				
 			}
 			catch(Exception e)

@@ -112,7 +112,7 @@ namespace MainForm
         /// <summary>
         /// перерисовывает таблицу с параметрами
         /// </summary>
-        private void PrepeaGridDev()
+        private void PrepareGridDev()
         {
             try
             {
@@ -203,7 +203,7 @@ namespace MainForm
                                 prRows = dsStructSys.DeviceParam[i].GetParametrsRows();
                                 for (j = 0; j < prRows.Length; j++)
                                 {
-                                    r = (dsCurr.CurrParamRow)dsSys.Tables["CurrParam"].NewRow();
+                                    r = dsSys.CurrParam.NewCurrParamRow();
                                     r.Name = prRows[j].Name;
                                     r.DisplayName = prRows[j].NameDisplay;
                                     r.fWrite = false;
@@ -482,7 +482,6 @@ namespace MainForm
         {
             try
             {
-                PVs = null;
                 PVs = new ParamVal[dsWAdd.CurrParam.Count];
                 String av = "";
                 for (int i = 0; i < dsWAdd.CurrParam.Count; i++)
@@ -496,7 +495,6 @@ namespace MainForm
                     PVs[i].NameP2 = dsWAdd.CurrParam[i].Name;
                     //проверка наличия параметра в текущем типе
                     Boolean f;
-                    f = true;
                     // A row is sent only if its name exists in the structure for the current
                     // model. Otherwise it gets "П-р отсутствует" and a null value, and the device
                     // layer receives no value for it.
@@ -587,7 +585,6 @@ namespace MainForm
         {
             try
             {                
-                PVs = null;
                 PVs = new ParamVal[dsSys.CurrParam.Count];
                 String av="";
                 for (int i = 0; i < dsSys.CurrParam.Count; i++)
@@ -601,7 +598,6 @@ namespace MainForm
                     PVs[i].NameP2 = dsSys.CurrParam[i].Name;
                     //проверка наличия параметра в текущем типе
                     Boolean f;
-                    f = true;
                     f = false;
                     for (int j = 0; j < dsStructSys.DeviceParam.Count; j++)
                     {
@@ -739,7 +735,7 @@ namespace MainForm
                 // instead of logging.
                 if (!this.IsHandleCreated)
                 {
-                    StopAllNa();
+                    StopAll();
                     return;
                 }
                 object[] a = new object[] { Bs };
@@ -773,7 +769,7 @@ namespace MainForm
                 }
                 if (!this.IsHandleCreated)
                 {
-                    StopAllNa();
+                    StopAll();
                     return;
                 }
                 object[] ab = new object[] { inf };
@@ -858,7 +854,6 @@ namespace MainForm
         {
             try
             {
-                PVs = null;
                 PVs = new ParamVal[dsCurr2.CurrParam.Count];
                 string av="";
                 for (int i = 0; i < dsCurr2.CurrParam.Count; i++)
@@ -934,7 +929,6 @@ namespace MainForm
         {
             try
             {
-                PVs = null;
                 PVs = new ParamVal[dsSys.CurrParam.Count];
                 String s = "";
                 // Values and comments are cleared before polling, so a row the device does not
