@@ -95,13 +95,6 @@ namespace MainForm
         { Address=0, Type, TypeName, Comment, nn }
 
 
-        internal struct StartDiagnosticInfo
-        {
-            public int Delay;
-            public DateTime HowLongProcedure;
-            public bool Counting;
-            public int count;
-        }
         private delegate void dAddInfo(string inf);
 
         #region EventHendling

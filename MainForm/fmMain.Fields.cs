@@ -196,7 +196,7 @@ namespace MainForm
 		private bool ftest = false;
 		private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 		private DiagnosticReport[] m_ReportAfterDiagnostics = new DiagnosticReport[0];
-		private StartDiagnosticInfo m_StartDiagnosticsInfo;
+		private StartDiagnosticsInfo m_StartDiagnosticsInfo;
 		private ManualResetEvent m_EventEneDiag = new ManualResetEvent(false);
 		private bool CellChanged2 = false;
 		private System.Windows.Forms.DataGridCell dtCurr_old;
