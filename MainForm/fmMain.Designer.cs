@@ -54,7 +54,7 @@
 				this.tPCurrent = new System.Windows.Forms.TabPage();
 				this.panelCurr = new System.Windows.Forms.Panel();
 				this.chWrAllCurr = new System.Windows.Forms.CheckBox();
-				this.dGСurrent = new System.Windows.Forms.DataGrid();
+				this.dGCurrent = new System.Windows.Forms.DataGrid();
 				this.dsCurr2 = new MainForm.dsCurr();
 				this.TablCurr = new System.Windows.Forms.DataGridTableStyle();
 				this.CDisplay = new System.Windows.Forms.DataGridTextBoxColumn();
@@ -165,7 +165,7 @@
 				this.tbProperty.SuspendLayout();
 				this.tPCurrent.SuspendLayout();
 				this.panelCurr.SuspendLayout();
-				((System.ComponentModel.ISupportInitialize)(this.dGСurrent)).BeginInit();
+				((System.ComponentModel.ISupportInitialize)(this.dGCurrent)).BeginInit();
 				((System.ComponentModel.ISupportInitialize)(this.dsCurr2)).BeginInit();
 				this.panel3.SuspendLayout();
 				this.tbWADD.SuspendLayout();
@@ -532,7 +532,7 @@
 				// panelCurr
 				// 
 				this.panelCurr.Controls.Add(this.chWrAllCurr);
-				this.panelCurr.Controls.Add(this.dGСurrent);
+				this.panelCurr.Controls.Add(this.dGCurrent);
 				this.panelCurr.Dock = System.Windows.Forms.DockStyle.Fill;
 				this.panelCurr.Location = new System.Drawing.Point(0, 0);
 				this.panelCurr.Name = "panelCurr";
@@ -551,22 +551,22 @@
 				this.chWrAllCurr.UseVisualStyleBackColor = false;
 				this.chWrAllCurr.CheckedChanged += new System.EventHandler(this.chWrAllCurr_Click);
 				// 
-				// dGСurrent
+				// dGCurrent
 				// 
-				this.dGСurrent.AllowSorting = false;
-				this.dGСurrent.CaptionVisible = false;
-				this.dGСurrent.DataMember = "";
-				this.dGСurrent.DataSource = this.dsCurr2.CurrParam;
-				this.dGСurrent.Dock = System.Windows.Forms.DockStyle.Fill;
-				this.dGСurrent.HeaderForeColor = System.Drawing.SystemColors.ControlText;
-				this.dGСurrent.Location = new System.Drawing.Point(0, 0);
-				this.dGСurrent.Name = "dGСurrent";
-				this.dGСurrent.Size = new System.Drawing.Size(506, 224);
-				this.dGСurrent.TabIndex = 0;
-				this.dGСurrent.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+				this.dGCurrent.AllowSorting = false;
+				this.dGCurrent.CaptionVisible = false;
+				this.dGCurrent.DataMember = "";
+				this.dGCurrent.DataSource = this.dsCurr2.CurrParam;
+				this.dGCurrent.Dock = System.Windows.Forms.DockStyle.Fill;
+				this.dGCurrent.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+				this.dGCurrent.Location = new System.Drawing.Point(0, 0);
+				this.dGCurrent.Name = "dGCurrent";
+				this.dGCurrent.Size = new System.Drawing.Size(506, 224);
+				this.dGCurrent.TabIndex = 0;
+				this.dGCurrent.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
             this.TablCurr});
-				this.dGСurrent.CurrentCellChanged += new System.EventHandler(this.dGСurrent_CurrentCellChanged);
-				this.dGСurrent.Navigate += new System.Windows.Forms.NavigateEventHandler(this.dGСurrent_Navigate);
+				this.dGCurrent.CurrentCellChanged += new System.EventHandler(this.dGCurrent_CurrentCellChanged);
+				this.dGCurrent.Navigate += new System.Windows.Forms.NavigateEventHandler(this.dGCurrent_Navigate);
 				// 
 				// dsCurr2
 				// 
@@ -578,7 +578,7 @@
 				// TablCurr
 				// 
 				this.TablCurr.AllowSorting = false;
-				this.TablCurr.DataGrid = this.dGСurrent;
+				this.TablCurr.DataGrid = this.dGCurrent;
 				this.TablCurr.GridColumnStyles.AddRange(new System.Windows.Forms.DataGridColumnStyle[] {
             this.CDisplay,
             this.CValue,
@@ -1558,7 +1558,7 @@
 				this.tbProperty.ResumeLayout(false);
 				this.tPCurrent.ResumeLayout(false);
 				this.panelCurr.ResumeLayout(false);
-				((System.ComponentModel.ISupportInitialize)(this.dGСurrent)).EndInit();
+				((System.ComponentModel.ISupportInitialize)(this.dGCurrent)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.dsCurr2)).EndInit();
 				this.panel3.ResumeLayout(false);
 				this.tbWADD.ResumeLayout(false);

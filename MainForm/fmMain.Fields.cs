@@ -44,7 +44,7 @@ namespace MainForm
 		private System.Windows.Forms.TabControl tbProperty;
 		private System.Windows.Forms.TabPage tPCurrent;
 		private System.Windows.Forms.TabPage tbSysProperty;
-		private System.Windows.Forms.DataGrid dGСurrent;
+		private System.Windows.Forms.DataGrid dGCurrent;
 		private System.Windows.Forms.Button bSaveCurrent;
 		private System.Windows.Forms.Button bReadCurrent;
 		private System.Windows.Forms.Button bResetCurrent;
@@ -467,11 +467,11 @@ namespace MainForm
 			this.dsPulList.Regestrator.RegestratorRowDeleting += new dsPul.RegestratorRowChangeEventHandler(this.OnRowDelete);
 
 			//Колонки грида таблицы "Текущие параметры"
-			this.dGСurrent.TableStyles[0].GridColumnStyles[4].WidthChanged += new EventHandler(dGСurrent_Changed);
-			this.dGСurrent.TableStyles[0].GridColumnStyles[3].WidthChanged += new EventHandler(dGСurrent_Changed);
-			this.dGСurrent.TableStyles[0].GridColumnStyles[2].WidthChanged += new EventHandler(dGСurrent_Changed);
-			this.dGСurrent.TableStyles[0].GridColumnStyles[1].WidthChanged += new EventHandler(dGСurrent_Changed);
-			this.dGСurrent.TableStyles[0].GridColumnStyles[0].WidthChanged += new EventHandler(dGСurrent_Changed);
+			this.dGCurrent.TableStyles[0].GridColumnStyles[4].WidthChanged += new EventHandler(dGCurrent_Changed);
+			this.dGCurrent.TableStyles[0].GridColumnStyles[3].WidthChanged += new EventHandler(dGCurrent_Changed);
+			this.dGCurrent.TableStyles[0].GridColumnStyles[2].WidthChanged += new EventHandler(dGCurrent_Changed);
+			this.dGCurrent.TableStyles[0].GridColumnStyles[1].WidthChanged += new EventHandler(dGCurrent_Changed);
+			this.dGCurrent.TableStyles[0].GridColumnStyles[0].WidthChanged += new EventHandler(dGCurrent_Changed);
 
 			////Колонки грида таблицы "Системные настройки"
 			this.dGSystem.TableStyles[0].GridColumnStyles[3].WidthChanged += new EventHandler(dGSystem_Changed);

@@ -157,15 +157,15 @@ namespace MainForm
 			}
 		}
 
-		private void dGСurrent_Changed(object sender, System.EventArgs e)
+		private void dGCurrent_Changed(object sender, System.EventArgs e)
 		{
 				try
 				{
 					// The master checkbox is placed 20 pixels to the right of the total width of
 					// the grid's columns.
 					int Width = 0;
-					for(int cnt = 0; cnt < dGСurrent.TableStyles[0].GridColumnStyles.Count; cnt++)
-						Width += dGСurrent.TableStyles[0].GridColumnStyles[cnt].Width;
+					for(int cnt = 0; cnt < dGCurrent.TableStyles[0].GridColumnStyles.Count; cnt++)
+						Width += dGCurrent.TableStyles[0].GridColumnStyles[cnt].Width;
 					Point CheckPoint = chWrAllCurr.Location;
 					CheckPoint.X = Width+20;
 					chWrAllCurr.Location = CheckPoint;
@@ -329,7 +329,7 @@ namespace MainForm
 			}
 		}
 		
-		private void dGСurrent_CurrentCellChanged(object sender, System.EventArgs e)
+		private void dGCurrent_CurrentCellChanged(object sender, System.EventArgs e)
 		{
 			CellChanged = true;
 			GetColorWrAllCurr();
@@ -1058,7 +1058,7 @@ namespace MainForm
 
 		}
 
-		private void dGСurrent_Navigate(object sender,NavigateEventArgs ne)
+		private void dGCurrent_Navigate(object sender,NavigateEventArgs ne)
 		{
 		
 		}
