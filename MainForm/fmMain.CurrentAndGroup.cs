@@ -837,8 +837,6 @@ namespace MainForm
 				fStop=false;
 				for(int i=0;i<dsPulList.Regestrator.Count;i++)
 					SetRegistratorRowValue(dsPulList.Regestrator[i],"",RegistratorCols.Comment);
-				ThsGroup=null;
-				ThGroup=null;
 				ThsGroup=new ThreadStart(Workgroup);
 				ThGroup=new Thread(ThsGroup);
 				ThGroup.Start();
@@ -947,7 +945,7 @@ namespace MainForm
 		/// Runs the chosen group job (RunGroup) over every row of the saved device list on a worker
 		/// thread, one device at a time on a single open link. Row updates go through
 		/// SetRegistratorRowValue so they are marshalled to the UI thread. The loop ends early when
-		/// fStop is set by the stop button or on close, and m_EventEneDiag is signalled at the end.
+		/// fStop is set by the stop button or on close, and m_EventEndDiag is signalled at the end.
 		/// </summary>
 		private void Workgroup()
 		{
@@ -1126,7 +1124,7 @@ namespace MainForm
 						bDefaultSys.Enabled=true;
 						bTestAll.Enabled=true;
 					}));
-				m_EventEneDiag.Set();
+				m_EventEndDiag.Set();
 			}
 		}
 	}

@@ -197,7 +197,7 @@ namespace MainForm
 		private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 		private DiagnosticReport[] m_ReportAfterDiagnostics = new DiagnosticReport[0];
 		private StartDiagnosticsInfo m_StartDiagnosticsInfo;
-		private ManualResetEvent m_EventEneDiag = new ManualResetEvent(false);
+		private ManualResetEvent m_EventEndDiag = new ManualResetEvent(false);
 		private bool CellChanged2 = false;
 		private System.Windows.Forms.DataGridCell dtCurr_old;
 		/// <summary>

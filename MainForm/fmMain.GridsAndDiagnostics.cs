@@ -404,7 +404,7 @@ namespace MainForm
 			}
 		}
 
-		void FindDevicec()
+		void FindDevices()
 		{
 			if (Pul.ComPort.Connect(rsinf))
 			{
@@ -452,8 +452,7 @@ namespace MainForm
 		{
 			try
 			{
-				dsPul.RegestratorRow r = null;
-				r = dsPulList.Regestrator.NewRegestratorRow();
+				dsPul.RegestratorRow r = dsPulList.Regestrator.NewRegestratorRow();
 				r.Adress = NetAdr;
 				r.Typ = DevType;
 				r.TypName = DevName;
@@ -482,9 +481,7 @@ namespace MainForm
 					{			
 						pBRead.Maximum = EndAdr - BeginAdr +1;
 						fStop = false;
-						ThsGroup = null;
-						ThGroup = null;
-						ThsGroup = new ThreadStart(FindDevicec);
+						ThsGroup = new ThreadStart(FindDevices);
 						ThGroup  = new Thread(ThsGroup);
 						ThGroup.Priority = ThreadPriority.Lowest;
 
@@ -722,7 +719,6 @@ namespace MainForm
 			exeProcess.StartInfo.Arguments = sFile;
 		
 			exeProcess.Start();
-			rep = null;
 		}
 
 		/// <summary>
@@ -758,10 +754,7 @@ namespace MainForm
 			ArrayList ar = new ArrayList();
 			for(int i = 0;i < list.Count;i++)
 			{
-				if(ar.Contains(list[i]))
-				{
-				}
-				else 
+				if(!ar.Contains(list[i]))
 					ar.Add(list[i]);
 			}
 			String[] st = new String[ar.Count];
@@ -833,8 +826,7 @@ namespace MainForm
 				TimeSpan ts = new TimeSpan(m_StartDiagnosticsInfo.HowLongProcedure.Hour,m_StartDiagnosticsInfo.HowLongProcedure.Minute,m_StartDiagnosticsInfo.HowLongProcedure.Second);
 				bool HowCount = m_StartDiagnosticsInfo.Counting;
 				int count = m_StartDiagnosticsInfo.count;
-				DateTime How_Long_Time = DateTime.Now;
-				How_Long_Time = How_Long_Time.Add(ts);
+				DateTime How_Long_Time = DateTime.Now.Add(ts);
 				// One report slot per device row, sized when the run starts; if the row count
 				// changes during the run, the length check below ends the loop.
 				m_ReportAfterDiagnostics = new DiagnosticReport[dsPulList.Regestrator.Count];
@@ -842,9 +834,9 @@ namespace MainForm
 				{
 					// Each pass clears the event, starts a group check and then blocks on the event
 					// until that check signals the end, so passes never overlap.
-					m_EventEneDiag.Reset();
+					m_EventEndDiag.Reset();
 					bTestAll_Click(this, new System.EventArgs());
-					m_EventEneDiag.WaitOne();
+					m_EventEndDiag.WaitOne();
 					//Составляем отчёт
 					if( m_ReportAfterDiagnostics.Length == dsPulList.Regestrator.Count)
 					{
@@ -876,10 +868,9 @@ namespace MainForm
 						break;
 
 					//засыпаем на время указанное в паузе
-					int i_Temp_Time = m_StartDiagnosticsInfo.Delay;
 					// The pause is read again on every pass, because changing the pause control
 					// updates Delay while the run is going.
-					Thread.Sleep(i_Temp_Time);
+					Thread.Sleep(m_StartDiagnosticsInfo.Delay);
 				}
 				AddInf(" > Прогон завершен");
 				// StopDiagnostics also builds the report, so it runs both on normal completion and
