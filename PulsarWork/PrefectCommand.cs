@@ -236,9 +236,8 @@ namespace PulsarWork
             if (com.IndexOf("Mod") >= 0)
                 return CommandPulsarM.RParametr;
 
-            // 0 is CommandPulsarM.ErrorData, so callers can tell an unknown name from a real
-            // command.
-            return 0;
+            // ErrorData lets callers tell an unknown name from a real command.
+            return CommandPulsarM.ErrorData;
         }
         /// <summary>
         /// Узнать номер параметра если команда вида RParametr
@@ -400,8 +399,8 @@ namespace PulsarWork
                     return CommandPulsarM.WriteStringParam;
             }
 
-            // 0 equals CommandPulsarM.ErrorData and marks a name that cannot be written.
-            return 0;
+            // ErrorData marks a name that cannot be written.
+            return CommandPulsarM.ErrorData;
         }
         /// <summary>
         /// определяет код чтения архива из имени канала
@@ -416,7 +415,7 @@ namespace PulsarWork
                 case PrefectCommand.K:
                     return CommandPulsarM.GetArhivData ;
             }
-            return 0;
+            return CommandPulsarM.ErrorData;
         }
     }
 }

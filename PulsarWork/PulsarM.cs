@@ -56,7 +56,7 @@ namespace PulsarWork
         private static byte Command(string name, bool write)
         {
             byte com = write ? PrefectCommand.GetWCurrentComm(name) : PrefectCommand.GetRCurrentComm(name);
-            if (com == 0)
+            if (com == CommandPulsarM.ErrorData)
                 com = write ? PrefectCommand.GetWCurrentComm(Letters(name)) : PrefectCommand.GetRCurrentComm(Letters(name));
             return com;
         }
@@ -72,7 +72,7 @@ namespace PulsarWork
         public override ParametrValue GetCurrPar(string NameP1, string NameP2, string NameP3, string NameP4, string NameP5)
         {
             byte com = Command(NameP2, false);
-            if (com == 0)
+            if (com == CommandPulsarM.ErrorData)
                 return base.GetCurrPar(NameP1, NameP2, NameP3, NameP4, NameP5);
             byte[] data;
             switch (com)
@@ -138,7 +138,7 @@ namespace PulsarWork
         public override ParametrValue NewCurrPar(string NameP1, string NameP2, string NameP3, string NameP4, string NameP5, object NewValue)
         {
             byte com = Command(NameP2, true);
-            if (com == 0)
+            if (com == CommandPulsarM.ErrorData)
                 return base.NewCurrPar(NameP1, NameP2, NameP3, NameP4, NameP5, NewValue);
             byte[] data;
             byte[] echo;
