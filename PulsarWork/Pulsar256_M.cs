@@ -61,9 +61,7 @@ namespace PulsarWork
             UInt32 ChU = Convert.ToUInt32(Chstr);
             // BitConverter takes the platform byte order, little-endian on x86, so 22 goes out as
             // 16 00 00 00.
-            byte[] bCh = BitConverter.GetBytes(ChU);
-
-            return bCh;
+            return BitConverter.GetBytes(ChU);
         }
 
         /// <summary>
